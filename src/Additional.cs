@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to Fish.
+/// </summary>
+public class Additional : Fish {
+	
+}

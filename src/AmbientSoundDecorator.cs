@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AmbientSoundDecorator : GamePauseDecorator
+{	
+	protected override void Job (MenuController mc)
+	{
+		AmbientSound.pause = pause;
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class BackButtonController : MonoBehaviour {
+
+	private void Start()
+	{
+		if (RuntimeAppInfo.current.platform != RuntimePlatform.Android) return;
+		HardwareButtons hardwareButtons = HardwareButtons.init();
+		DontDestroyOnLoad(hardwareButtons);
+		DontDestroyOnLoad(hardwareButtons);
+		hardwareButtons.onBackClicked += OnBackClicked;
+	}
+	
+	private void OnBackClicked()
+	{
+		Application.Quit();
+	}
+}

@@ -1,0 +1,74 @@
+/*
+ * A text processor that word-wraps to a width counted in characters. FormatText goes through the
+ * space-separated words. It splits a word at an embedded line break, and splits a word that is too
+ * long to fit. The remainder goes back into the list as the next word, and a new line starts when
+ * a word would overflow.
+ */
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FormaterProcessor : TextProcessor
+{
+    public float textWidth;
+
+    protected override string Run(UITextView uitv, string text)
+    {
+        // The line width in characters is textWidth divided by the character size, rounded down.
+        // For example, 10 / 0.5 gives 20 characters.
+        return FormatText(text, Mathf.FloorToInt(textWidth / uitv.textMesh.characterSize));
+    }
+
+    private string FormatText(string text, int maxLetersWidth)
+    {
+        int letersWidth = 0;
+        string result = string.Empty;
+
+        List<string> words = new List<string>(text.Split(' '));
+        for(int wordWeight = 0; wordWeight < words.Count; ++wordWeight)
+        {
+            // A word that begins with a line break starts a new line, so the column count
+            // restarts.
+            if (words[wordWeight].IndexOf('\n') == 0)
+            {
+                letersWidth = 0;
+            }
+
+            if (words[wordWeight].IndexOf('\n') > 0)
+            {
+                // The part from the line break onward becomes the next word, so when its turn
+                // comes it starts with the break and resets the count.
+                string word = words[wordWeight].Substring(words[wordWeight].IndexOf('\n'));
+                if (wordWeight != words.Count - 1)
+                    words.Insert(wordWeight + 1, word);
+                else
+                    words.Add(word);
+                words[wordWeight] = words[wordWeight].Remove(words[wordWeight].IndexOf('\n'));
+            }
+            if (letersWidth + words[wordWeight].Length > maxLetersWidth)
+            {
+                // The first word never gets a break in front of it, even when it alone would
+                // overflow.
+                if (wordWeight != 0)
+                {
+                    result += "\n";
+                    letersWidth = 0;
+                }
+            }
+            if (words[wordWeight].Length > maxLetersWidth)
+            {
+                string word = words[wordWeight].Substring(maxLetersWidth - letersWidth);
+                if (wordWeight != words.Count - 1)
+                    words.Insert(wordWeight + 1, word);
+                else
+                    words.Add(word);
+                words[wordWeight] = words[wordWeight].Remove(maxLetersWidth - letersWidth);
+            }
+            result += words[wordWeight] + " ";
+            // Each word counts one extra column for its trailing space.
+            letersWidth += words[wordWeight].Length + 1;
+        }
+
+        return result;
+    }
+}

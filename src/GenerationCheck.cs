@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GenerationCheck : MonoBehaviour {
+	
+	private void Awake()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GenerationCheckForWater : MonoBehaviour {
+
+	public Material bad;
+	public Material good;
+
+	private void Awake()
+	{
+	}
+}

@@ -1,0 +1,48 @@
+public abstract class Leaderboard : Creatable
+{
+	#region Events
+	public event System.Action<Leaderboard> onPosteSuccess;
+	public event System.Action<Leaderboard> onPostFailed;
+	public event System.Action<Leaderboard> onLeaderboardsShowFailed;    
+	public event System.Action<Leaderboard> onLeaderboardsShowSuccess;
+	#endregion
+	
+	#region Abstract
+	public abstract void Post(Level.Type level, float score);
+	public abstract void Show();
+	#endregion
+	
+	#region CustomMethods
+	protected void NotifyPostFailed()
+	{
+		if(onPostFailed != null)
+		{
+			onPostFailed(this);
+		}
+	}
+
+	protected void NotifyPosteSuccess()
+	{
+		if(onPosteSuccess != null)
+		{
+			onPosteSuccess(this);
+		}
+	}
+	
+	protected void NotifyShowFailed()
+	{
+		if(onLeaderboardsShowFailed != null)
+		{
+			onLeaderboardsShowFailed(this);
+		}
+	}
+
+	protected void NotifyShowSuccess()
+	{
+		if(onLeaderboardsShowSuccess != null)
+		{
+			onLeaderboardsShowSuccess(this);
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Finishes when a predator is seen around the owner, and passes that predator to the post action.
+/// </summary>
+public class LookingForPredators : FishBehavior {
+	Fish owner;
+	CheckBehavior<IPredator> capBehavior;
+
+	IPredator predator = null;
+	
+	protected override void OnActive(Fish source) {
+		owner = source;
+		capBehavior = new CheckAround<IPredator>(owner, GetPredatoes);
+		capBehavior.Saw += OnSaw;
+		
+		if(preAction != null) preAction.Action(owner);
+		
+		owner.AddBehavior(capBehavior);
+	}
+	
+	/// <summary>
+	/// An empty array is returned when there is no current population.
+	/// </summary>
+	IList<IPredator> GetPredatoes() {
+	    return Population.current != null ? Population.current.predators : new IPredator[0];
+	}
+
+	void OnSaw (IPredator predator) {
+        this.predator = predator;
+		Finish(owner);
+	}
+	
+	protected override void OnDeactive() {	
+        owner.RemoveBehavior(capBehavior);
+		capBehavior.Saw -= OnSaw;
+		capBehavior = null;
+	}
+
+	public override void OnPostAction() {
+	 	// predator keeps the last one seen and is not cleared when the behaviour is activated
+	 	// again.
+	 	if(postAction != null) postAction.Action(owner, predator);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class OnlyCashItemInfo : MonoBehaviour {
+    public UIButton uibItem;
+    public string itemName;
+}

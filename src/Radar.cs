@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Radar : Item {
+
+	private const string NAME = "Radar";
+	public RadarElement radar;
+
+	private void Awake()
+	{
+		this.type = Item.ItemType.Radar;
+	}
+	
+	public override string GetName()
+	{
+		return NAME;
+	}
+
+	protected override void Register()
+	{		
+		radar.ConfimRadar(true);
+	}
+	
+	protected override void Unregister()
+	{		
+		radar.ConfimRadar(false);
+	}
+
+	public override string description
+	{
+		get { return "Radar show you all fish around. None can escape."; }
+	}
+
+	public override int price { get { return 600; } }
+}

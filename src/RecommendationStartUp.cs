@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RecommendationStartUp : MonoBehaviour {
+    public StartMenuController start;
+    public RecommendationController mcRecommendation;
+    public InventoryController mcInventory;
+
+    private void Awake () {
+        foreach(StartMenuController.Pair p in start.mcCase) {
+            if(p.param==0) {
+                p.mc=mcRecommendation.SetNextItem() ? (MenuController)mcRecommendation : mcInventory;
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SaveDataDecorator : Decorator 
+{	
+	protected override void Job (MenuController mc)
+	{
+	}
+}

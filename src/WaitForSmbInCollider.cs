@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Watches a fixed point, not the owner; any fish within radius of that point finishes the
+/// behaviour.
+/// </summary>
+public class WaitForSmbInCollider : FishBehavior {
+    public Transform point;
+	public float radius;
+	public float p = 0.5f;
+    Fish owner;	
+	CheckBehavior<IDamageable> capBehavior;
+
+	IDamageable sowFish = null;
+
+	protected override void OnActive(Fish source) {
+		owner = source;	
+		capBehavior = new CheckInRadius<IDamageable>(point, radius, GetAll);
+		capBehavior.Saw += OnSaw;
+		
+		if(preAction != null) preAction.Action(owner);
+		
+		owner.AddBehavior(capBehavior);
+	}
+    
+    IList<IDamageable> GetAll() {
+		return Population.current != null ? Population.current.all : new IDamageable[0];
+	}
+
+	void OnSaw (IDamageable fish) {
+        sowFish = fish;
+		Finish(owner);
+	}
+	
+	protected override void OnDeactive() {	
+        owner.RemoveBehavior(capBehavior);
+		capBehavior.Saw -= OnSaw;
+		capBehavior = null;
+	}
+
+	public override void OnPostAction() {
+		// The post action runs with chance p, 0.5 by default; the next behaviours are activated
+		// either way.
+		if(postAction != null && Random.value < p) postAction.Action(owner, sowFish);
+	}
+}

@@ -7,5 +7,6 @@ public class GenerationCheckForWater : MonoBehaviour {
 
 	private void Awake()
 	{
+		renderer.sharedMaterial = ScreenInfo.current.quality == ScreenInfo.Quality.Low ? bad : good;
 	}
 }

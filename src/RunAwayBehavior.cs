@@ -25,7 +25,7 @@ public class RunAwayBehavior : FishBehavior
             // one found is used.
             foreach (Predator p in Population.current.predatorFishes)
             {
-                if (p.target != null && p.target.go != null && p.target.go.GetInstanceID() == owner.GetInstanceID())
+                if (p.target != null && p.target.go != null && p.target.go.GetInstanceID() == owner.gameObject.GetInstanceID())
                 {
                     predator = p;
                 }

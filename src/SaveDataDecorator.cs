@@ -4,5 +4,6 @@ public class SaveDataDecorator : Decorator
 {	
 	protected override void Job (MenuController mc)
 	{
+		DataStorage.save();
 	}
 }

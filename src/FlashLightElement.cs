@@ -1,0 +1,10 @@
+using UnityEngine;
+
+// The diver's lamp: its object is lit while the flashlight is worn.
+public class FlashLightElement : MonoBehaviour
+{
+	public void ConfimFlashLight(bool on)
+	{
+		gameObject.SetActiveRecursively(on);
+	}
+}

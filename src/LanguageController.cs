@@ -1,0 +1,27 @@
+using UnityEngine;
+using System;
+
+public class LanguageController : MenuController
+{
+	// One button per Constants.supportedLanguages entry, in the same order.
+	public UIButton[] uibLanguages;
+	
+	protected override void RegisterButtons()
+	{
+		foreach(UIButton b in uibLanguages)
+			b.onClicked += OnButtonClicked;
+	}
+	
+	protected override void UnRegisterButtons()
+	{
+		foreach(UIButton b in uibLanguages)
+			b.onClicked -= OnButtonClicked;
+	}
+	
+	void OnButtonClicked(UIButton b)
+	{
+		SoundManager.playOnce(SoundManager.Clip.Click);
+		Localization.current.language = Constants.current.supportedLanguages[Array.IndexOf(uibLanguages, b)];
+		DelegateControl(mcParent);
+	}
+}

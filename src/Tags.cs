@@ -1,0 +1,5 @@
+public static class Tags
+{
+	public const string Gate = "Gate";
+	public const string Zone = "Zone";
+}

@@ -7,20 +7,16 @@ using UnityEngine;
 
 public static class LogoScene
 {
-	// Builds the logo scene: Constants, a main camera, the interface manager, the material manager and
-	// the logo menu with its label and its arriving decorators.
-	public static SF2LogoController Build()
+	// Builds the logo scene: Constants (its serialized data written by sceneData), a main camera, the
+	// interface manager, the material manager and the logo menu with its label and arriving decorators.
+	public static SF2LogoController Build(Action<Constants> sceneData)
 	{
 		GameObject camera = new GameObject("Main Camera");
 		camera.AddComponent<Camera>();
 		camera.tag = "MainCamera";
 		GameObject constants = new GameObject("Constants");
 		constants.active = false;
-		Constants.RuntimeAppInfoPairAdMobParams adMob = new Constants.RuntimeAppInfoPairAdMobParams();
-		adMob.key = RuntimeAppInfo.Type.Lite;
-		adMob.data = new Constants.AdMobParams();
-		adMob.data.id = "example-banner";
-		Serialize(constants.AddComponent<Constants>(), "adMobParamsValue", new Constants.RuntimeAppInfoPairAdMobParams[] { adMob });
+		sceneData(constants.AddComponent<Constants>());
 		constants.active = true;
 		UIManager.Create();
 		new GameObject("MaterialManager").AddComponent<MaterialManager>();
@@ -55,7 +51,14 @@ public static class Program
 {
 	public static int Main()
 	{
-		SF2LogoController logo = LogoScene.Build();
+		SF2LogoController logo = LogoScene.Build(delegate(Constants constants)
+		{
+			Constants.RuntimeAppInfoPairAdMobParams adMob = new Constants.RuntimeAppInfoPairAdMobParams();
+			adMob.key = RuntimeAppInfo.Type.Lite;
+			adMob.data = new Constants.AdMobParams();
+			adMob.data.id = "example-banner";
+			LogoScene.Serialize(constants, "adMobParamsValue", new Constants.RuntimeAppInfoPairAdMobParams[] { adMob });
+		});
 		Console.WriteLine("Logo scene built; edition " + RuntimeAppInfo.current.type + ", platform " + RuntimeAppInfo.current.platform);
 		int frames = 0;
 		while (Application.loadedLevel != (int)Level.Type.MainMenu && frames < 100)

@@ -22,9 +22,10 @@ public abstract class MenuController : MonoBehaviour
 		
 		hasControl = true;
 		mcParent = from;
-		RegisterButtons();
 		if(getDecorator != null)
 			getDecorator.Run(this);
+		// After the chain: showing the layer would show again what RegisterButtons hides.
+		RegisterButtons();
 	}
 	
 	protected void DelegateControl(MenuController to)
@@ -41,7 +42,7 @@ public abstract class MenuController : MonoBehaviour
 		// A moving or delaying decorator hands control on itself when it is done.
 		for(Decorator d = delegateDecorator; d != null; d = d.decorator)
 			if(d is MoveDecorator || d is DelayDelegateDecorator)
-				{}
+				return;
 		
 		to.GetDelegateControl(this);
 	}

@@ -13,7 +13,7 @@ public class SoundManager : MonoBehaviour
 	public AudioClip[] clips = new AudioClip[0];
 	
 	// One one-shot source per clip, reused.
-	AudioSource[] onceSources = new AudioSource[3];
+	AudioSource[] onceSources = new AudioSource[System.Enum.GetNames(typeof(Clip)).Length];
 	
 	static SoundManager manager;
 	

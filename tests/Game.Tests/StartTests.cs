@@ -53,7 +53,7 @@ public class StartTests
 	public void PaidEditionOnAndroidGetsItsBonusAndNoAds()
 	{
 		StandIn.platform = RuntimePlatform.Android;
-		PlayerPrefs.SetString(Constants.LANGUAGE, SystemLanguage.Spanish.ToString());
+		PlayerPrefs.SetInt(Constants.LANGUAGE, (int)SystemLanguage.Spanish);
 		LogoScene.Build(delegate(Constants c)
 		{
 			LogoScene.Serialize(c, "bundleIDValues", new Constants.StringPairRuntimeAppInfo[] { Pair<Constants.StringPairRuntimeAppInfo, string, RuntimeAppInfo.Type>(c.defaultBundleID, RuntimeAppInfo.Type.Pro) });

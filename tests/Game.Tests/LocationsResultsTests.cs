@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -53,7 +52,7 @@ public class LocationsResultsTests : IDisposable
 
 	void Set(string field, object value)
 	{
-		typeof(Constants).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(constants, value);
+		LogoScene.Serialize(constants, field, value);
 	}
 
 	void Interface()
@@ -225,7 +224,7 @@ public class LocationsResultsTests : IDisposable
 		First(Level.Param.None, post, post);
 		PostDecorator pd = Make<PostDecorator>();
 		posting = Posting(pd);
-		typeof(PostController).GetField("postingDecorator", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(post, pd);
+		LogoScene.Serialize(post, "postingDecorator", pd);
 		post.mcPosting = posting;
 		ADController ads = Make<ADController>();
 		ads.mcPost = post;

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -44,11 +43,6 @@ public class ScreensTests
 		{
 			DelegateControl(to);
 		}
-	}
-
-	void Set(object o, string field, object value)
-	{
-		o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
 	}
 
 	GameObject Node(string name)
@@ -137,7 +131,7 @@ public class ScreensTests
 		Constants.LevelTypePairBool dino = new Constants.LevelTypePairBool();
 		dino.key = Level.Type.Dino;
 		dino.data = true;
-		Set(constants, "defaultLevelUnlockStateValue", new Constants.LevelTypePairBool[] { dino });
+		LogoScene.Serialize(constants, "defaultLevelUnlockStateValue", new Constants.LevelTypePairBool[] { dino });
 		ItemStore store = Node("store").AddComponent<ItemStore>();
 		store.buyanleItems = new Item[0];
 		RecommendationController recommendation = Menu<RecommendationController>("recommendation");
@@ -296,7 +290,7 @@ public class ScreensTests
 		english.data = "English";
 		spanish.key = SystemLanguage.Spanish;
 		spanish.data = "Spanish";
-		Set(constants, "languageResurceFilesValues", new Constants.SystemLanguagePairString[] { english, spanish });
+		LogoScene.Serialize(constants, "languageResurceFilesValues", new Constants.SystemLanguagePairString[] { english, spanish });
 		LanguageController language = Menu<LanguageController>("language");
 		language.uibLanguages = new UIButton[] { Element<UIButton>(language, -0.5f, 0), Element<UIButton>(language, 0.5f, 0) };
 		Probe settings = Menu<Probe>("settings");
@@ -379,7 +373,7 @@ public class ScreensTests
 		Constants.StringPairRuntimeAppInfo pro = new Constants.StringPairRuntimeAppInfo();
 		pro.key = Constants.current.defaultBundleID;
 		pro.data = RuntimeAppInfo.Type.Pro;
-		Set(constants, "bundleIDValues", new Constants.StringPairRuntimeAppInfo[] { pro });
+		LogoScene.Serialize(constants, "bundleIDValues", new Constants.StringPairRuntimeAppInfo[] { pro });
 		Assert.False(RuntimeAppInfo.current.isFree);
 	}
 

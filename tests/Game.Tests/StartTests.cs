@@ -8,14 +8,6 @@ public class StartTests
 		StandIn.Reset();
 	}
 
-	static T Pair<T, K, D>(K key, D data) where T : Constants.Pair<K, D>, new()
-	{
-		T pair = new T();
-		pair.key = key;
-		pair.data = data;
-		return pair;
-	}
-
 	[Fact]
 	public void Job01_LogoSceneSetsUpTheFreeEditionAndLoadsTheMainMenu()
 	{
@@ -23,13 +15,13 @@ public class StartTests
 		Constants.MaterialQualityData water = new Constants.MaterialQualityData();
 		water.key = new Material();
 		Texture low = new Texture();
-		water.data = new Constants.MaterialQualityData.QualityPairTexture[] { Pair<Constants.MaterialQualityData.QualityPairTexture, ScreenInfo.Quality, Texture>(ScreenInfo.Quality.Low, low) };
+		water.data = new Constants.MaterialQualityData.QualityPairTexture[] { new Constants.MaterialQualityData.QualityPairTexture { key = ScreenInfo.Quality.Low, data = low } };
 		SF2LogoController logo = LogoScene.Build(delegate(Constants c)
 		{
 			Constants.AdMobParams ad = new Constants.AdMobParams();
-			LogoScene.Serialize(c, "adMobParamsValue", new Constants.RuntimeAppInfoPairAdMobParams[] { Pair<Constants.RuntimeAppInfoPairAdMobParams, RuntimeAppInfo.Type, Constants.AdMobParams>(RuntimeAppInfo.Type.Lite, ad) });
+			LogoScene.Serialize(c, "adMobParamsValue", new[] { new Constants.RuntimeAppInfoPairAdMobParams { key = RuntimeAppInfo.Type.Lite, data = ad } });
 			LogoScene.Serialize(c, "materialsQualityDataValues", new Constants.MaterialQualityData[] { water });
-			LogoScene.Serialize(c, "logoLableStateValues", new Constants.RuntimeAppInfoPairLableState[] { Pair<Constants.RuntimeAppInfoPairLableState, RuntimeAppInfo.Type, SF2LogoController.LableState>(RuntimeAppInfo.Type.Lite, SF2LogoController.LableState.Lite) });
+			LogoScene.Serialize(c, "logoLableStateValues", new[] { new Constants.RuntimeAppInfoPairLableState { key = RuntimeAppInfo.Type.Lite, data = SF2LogoController.LableState.Lite } });
 		});
 		UIIndicator label = logo.uiiLable;
 
@@ -56,9 +48,9 @@ public class StartTests
 		PlayerPrefs.SetInt(Constants.LANGUAGE, (int)SystemLanguage.Spanish);
 		LogoScene.Build(delegate(Constants c)
 		{
-			LogoScene.Serialize(c, "bundleIDValues", new Constants.StringPairRuntimeAppInfo[] { Pair<Constants.StringPairRuntimeAppInfo, string, RuntimeAppInfo.Type>(c.defaultBundleID, RuntimeAppInfo.Type.Pro) });
-			LogoScene.Serialize(c, "inneractiveParamsValue", new Constants.RuntimeAppInfoPairInneraciveParams[] { Pair<Constants.RuntimeAppInfoPairInneraciveParams, RuntimeAppInfo.Type, Constants.InneractiveParams>(RuntimeAppInfo.Type.Pro, new Constants.InneractiveParams()) });
-			LogoScene.Serialize(c, "openfeintParamsValue", new Constants.RuntimeAppInfoPairOpenFeintParams[] { Pair<Constants.RuntimeAppInfoPairOpenFeintParams, RuntimeAppInfo.Type, Constants.OpenFeintParams>(RuntimeAppInfo.Type.Pro, new Constants.OpenFeintParams()) });
+			LogoScene.Serialize(c, "bundleIDValues", new[] { new Constants.StringPairRuntimeAppInfo { key = c.defaultBundleID, data = RuntimeAppInfo.Type.Pro } });
+			LogoScene.Serialize(c, "inneractiveParamsValue", new[] { new Constants.RuntimeAppInfoPairInneraciveParams { key = RuntimeAppInfo.Type.Pro, data = new Constants.InneractiveParams() } });
+			LogoScene.Serialize(c, "openfeintParamsValue", new[] { new Constants.RuntimeAppInfoPairOpenFeintParams { key = RuntimeAppInfo.Type.Pro, data = new Constants.OpenFeintParams() } });
 		});
 		StandIn.Step(0.03f);
 

@@ -124,12 +124,37 @@ namespace UnityEngine
 		public Color color { get { return c; } set { c = value; } }
 		public Texture mainTexture { get; set; }
 
+		Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>(), offsets = new Dictionary<string, Vector2>();
+
 		public void SetTextureScale(string propertyName, Vector2 scale)
 		{
+			scales[propertyName] = scale;
 		}
 
 		public void SetTextureOffset(string propertyName, Vector2 offset)
 		{
+			offsets[propertyName] = offset;
+		}
+
+		// A copy gets its own texture scales and offsets.
+		internal override Object Copy()
+		{
+			Material m = (Material)base.Copy();
+			m.scales = new Dictionary<string, Vector2>(scales);
+			m.offsets = new Dictionary<string, Vector2>(offsets);
+			return m;
+		}
+
+		public Vector2 GetTextureScale(string propertyName)
+		{
+			Vector2 v;
+			return scales.TryGetValue(propertyName, out v) ? v : Vector2.one;
+		}
+
+		public Vector2 GetTextureOffset(string propertyName)
+		{
+			Vector2 v;
+			return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero;
 		}
 	}
 

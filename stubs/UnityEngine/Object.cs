@@ -27,7 +27,7 @@ namespace UnityEngine
 			return id;
 		}
 
-		internal Object Copy()
+		internal virtual Object Copy()
 		{
 			Object o = (Object)MemberwiseClone();
 			o.id = ++lastId;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -270,6 +271,88 @@ public class WorldTests
 		Run(0.6f);
 
 		Assert.True(copy == null);
+	}
+
+	[Fact]
+	public void Effects_WaterAnimatesFollowTracksFreeCameraLetterboxesMovieRestoresMuteAndQualityPicksTheWater()
+	{
+		Material sea = new Material(), deep = new Material(), bad = new Material(), good = new Material();
+		Water water = Make<Water>("Water", Vector3.zero);
+		water.gameObject.AddComponent<MeshRenderer>().sharedMaterial = sea;
+		UnderWater under = Make<UnderWater>("UnderWater", Vector3.zero);
+		under.gameObject.AddComponent<MeshRenderer>().sharedMaterial = deep;
+		Mesh plane = new Mesh();
+		plane.vertices = new Vector3[] { new Vector3(-5, 0, -5), new Vector3(5, 0, 5) };
+		plane.RecalculateBounds();
+		under.gameObject.AddComponent<MeshFilter>().sharedMesh = plane;
+		under.cam = new GameObject("Camera").transform;
+		under.cam.position = new Vector3(0, -10, 0);
+		under.sun = new GameObject("Sun").transform;
+		under.sun.position = new Vector3(20, 10, 10);
+		Follow follow = Make<Follow>("Follower", Vector3.up);
+		follow.target = new GameObject("Target").transform;
+		follow.target.position = new Vector3(3, 7, 4);
+		Camera view = new GameObject("View").AddComponent<Camera>();
+		FreeCamera free = Make<FreeCamera>("FreeCamera", Vector3.zero);
+		LogoScene.Serialize(free, "cameras", new Camera[] { view });
+		LogoScene.Serialize(free, "etalonProportion", new Vector2(4, 3));
+		GenerationCheck check = Make<GenerationCheck>("Check", Vector3.zero);
+		GenerationCheckForWater pick = Make<GenerationCheckForWater>("Pick", Vector3.zero);
+		pick.gameObject.AddComponent<MeshRenderer>();
+		pick.bad = bad;
+		pick.good = good;
+		On(water, under, follow, free, check, pick);
+		Run(0.1f);
+		// Start made the timers; 25 fixed ticks of 0.02 s follow.
+		StandIn.Step(0.5f);
+
+		Assert.Equal(20 + 2 * Mathf.Sin(0.2f), sea.GetTextureScale("_WaterTex").x, 3);
+		Assert.Equal((1 - 40 - 4 * Mathf.Cos(0.2f)) / 2, sea.GetTextureOffset("_WaterTex2").y, 3);
+		// Half way from the camera (y -10) to the sun (y 10) lies the plane (10 x 10) at y 0.
+		Assert.Equal(-1f, deep.GetTextureOffset("_LightTex").x, 4);
+		Assert.Equal(0.5f, deep.GetTextureOffset("_LightTex").y, 4);
+		Assert.Equal(new Vector3(3, 1, 4), follow.transform.position);
+		// 480 x 320 held at 4:3 leaves a bar of 1/18 on each side.
+		Assert.Equal(1f / 18, view.rect.x, 4);
+		Assert.Equal(8f / 9, view.rect.width, 4);
+		Assert.True(check == null);
+		Assert.Same(bad, pick.renderer.sharedMaterial);
+
+		// Pairs keyed by the default, 0: the Lite edition this build is.
+		Constants.RuntimeAppInfoPairQuality high = new Constants.RuntimeAppInfoPairQuality();
+		high.data = ScreenInfo.Quality.High;
+		LogoScene.Serialize(Constants.current, "qualityValues", new Constants.RuntimeAppInfoPairQuality[] { high });
+		Constants.RuntimeAppInfoPairProportion phone = new Constants.RuntimeAppInfoPairProportion();
+		phone.data = ScreenInfo.Proportion.iPhone;
+		LogoScene.Serialize(Constants.current, "proportionValues", new Constants.RuntimeAppInfoPairProportion[] { phone });
+		free = Make<FreeCamera>("FreeCamera", Vector3.zero);
+		check = Make<GenerationCheck>("Check", Vector3.zero);
+		pick = Make<GenerationCheckForWater>("Pick", Vector3.zero);
+		pick.gameObject.AddComponent<MeshRenderer>();
+		pick.good = good;
+		ShowVidioOnLoad movie = Make<ShowVidioOnLoad>("Movie", Vector3.zero);
+		movie.time = 1;
+		ShowVidioOnLoad resumed = Make<ShowVidioOnLoad>("Movie", Vector3.zero);
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		On(free, check, pick, movie);
+		bool muted = Game.current.mute;
+		Run(1.2f);
+		bool over = movie == null;
+		Level.current.param = Level.Param.Resume;
+		On(resumed);
+		StandIn.Step(0.1f);
+		Console.SetOut(console);
+
+		Assert.True(free == null);
+		Assert.False(check == null);
+		Assert.Same(good, pick.renderer.sharedMaterial);
+		Assert.True(muted);
+		Assert.True(over);
+		Assert.False(Game.current.mute);
+		Assert.True(resumed == null);
+		Assert.Single(log.ToString().Split('\n'), delegate(string l) { return l.Contains("Scene_Final.mp4"); });
 	}
 
 	[Fact]

@@ -25,6 +25,8 @@ public static class LogoScene
 		go.active = false;
 		SF2LogoController logo = go.AddComponent<SF2LogoController>();
 		logo.uiiLable = UIElement.Create<UIIndicator>();
+		// The scene holds one row per LableState, in its order.
+		logo.uiiLable.states.Clear();
 		foreach (SF2LogoController.LableState state in Enum.GetValues(typeof(SF2LogoController.LableState)))
 			logo.uiiLable.states.Add(new Rect(0.25f * (int)state, 0f, 0.25f, 1f));
 		logo.uilCurrent = UIElement.Create<UILayer>();
@@ -58,8 +60,12 @@ public static class Program
 			adMob.data = new Constants.AdMobParams();
 			adMob.data.id = "example-banner";
 			LogoScene.Serialize(constants, "adMobParamsValue", new Constants.RuntimeAppInfoPairAdMobParams[] { adMob });
+			Constants.RuntimeAppInfoPairLableState lable = new Constants.RuntimeAppInfoPairLableState();
+			lable.key = RuntimeAppInfo.Type.Lite;
+			lable.data = SF2LogoController.LableState.Lite;
+			LogoScene.Serialize(constants, "logoLableStateValues", new Constants.RuntimeAppInfoPairLableState[] { lable });
 		});
-		Console.WriteLine("Logo scene built; edition " + RuntimeAppInfo.current.type + ", platform " + RuntimeAppInfo.current.platform);
+		Console.WriteLine("Logo scene built; edition " + RuntimeAppInfo.current.type + ", platform " + RuntimeAppInfo.current.platform + ", label row " + (SF2LogoController.LableState)logo.uiiLable.states.IndexOf(logo.uiiLable.uv));
 		int frames = 0;
 		while (Application.loadedLevel != (int)Level.Type.MainMenu && frames < 100)
 		{

@@ -39,6 +39,8 @@ public class GODriver : MonoBehaviour {
             timer.SetTime(time);
             timer.OnTick+=OnTimerTick;
             timer.OnTimeIsUp+=t => {
+                target.position=move.PathInterpolation(1);
+                target.forward=rot.PathInterpolation(1);
                 node=nextNode;
                 if(MoveStoped!=null) {
                     MoveStoped(this);
@@ -69,6 +71,6 @@ public class GODriver : MonoBehaviour {
             return result;
         }
         nextNode=ePath;
-        return nextNode.path;
+        return nextNode.path==null?null:(Vector3[])nextNode.path.Clone();
     }
 }

@@ -425,6 +425,27 @@ public class ScreensTests
 	}
 
 	[Fact]
+	public void CameraMoveEndsAtItsNodeAndTheWayBackEndsAtTheNodeItLeft()
+	{
+		ElementPath home = Node("home").AddComponent<ElementPath>(), away = Node("away").AddComponent<ElementPath>();
+		away.transform.parent = home.transform;
+		home.pathNode = away.pathNode = new GameObject[0];
+		away.transform.position = new Vector3(3, 0, 10);
+		GODriver driver = Node("driver").AddComponent<GODriver>();
+		driver.target = Node("camera").transform;
+		driver.node = home;
+		Activate();
+		driver.target.position = new Vector3(0, 2, 0);
+
+		driver.MoveToPoint(away, 0.5f);
+		Wait(1f);
+		Assert.True(driver.target.position == away.transform.position);
+		driver.MoveToPoint(home, 0.5f);
+		Wait(1f);
+		Assert.True(driver.target.position == home.transform.position);
+	}
+
+	[Fact]
 	public void ArrivingChainRunsBeforeRegisterButtonsAndControlIsTakenAndGivenOnce()
 	{
 		Probe a = Menu<Probe>("a"), b = Menu<Probe>("b");

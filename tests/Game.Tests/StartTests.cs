@@ -27,7 +27,7 @@ public class StartTests
 
 		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
 		Assert.IsType<AdMobIOSAdapter>(ADManager.current);
-		Assert.Equal(label.states[(int)SF2LogoController.LableState.Lite], label.uv);
+		Assert.Equal(new Rect(0.75f, 0f, 0.25f, 1f), label.uv);
 		Assert.Same(low, water.key.mainTexture);
 
 		StandIn.Step(0.03f);

@@ -116,7 +116,7 @@ public class LocationsResultsTests : IDisposable
 	}
 
 	// A touch on the button's centre: 480x320 pixels, the interface camera's half height is 1.
-	static void Tap(UIButton b)
+	internal static void Tap(UIButton b)
 	{
 		Vector2 p = new Vector2((b.position.x / 1.5f + 1) * 240, (b.position.y + 1) * 160);
 		StandIn.SetTouches(new Touch(0, TouchPhase.Began, p));
@@ -285,6 +285,7 @@ public class LocationsResultsTests : IDisposable
 		up.mcRecommendation = rec;
 		up.mcInventory = inventory;
 		inventory.uibContinue = Button();
+		inventory.items = new ItemInfo[0];
 		rec.uibContinue = Button();
 		rec.mcInventory = inventory;
 		rec.fishBucks = Text();

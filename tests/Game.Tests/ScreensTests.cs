@@ -139,6 +139,7 @@ public class ScreensTests
 		recommendation.itemPool = new Item.ItemType[0];
 		InventoryController inventory = Menu<InventoryController>("inventory");
 		inventory.uibContinue = Element<UIButton>(inventory, 0, 0);
+		inventory.items = new ItemInfo[0];
 		HUDController hud = Hud();
 		AreYouReady ready = Menu<AreYouReady>("ready");
 		GameMenuController gameMenu = Menu<GameMenuController>("game menu");

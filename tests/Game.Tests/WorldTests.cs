@@ -114,9 +114,36 @@ public class WorldTests
 		public void Leave(MenuController to) { DelegateControl(to); }
 	}
 
-	[Fact]
-	public void Job11_ItemsChangeThePlayer_AndASpawnedMedKitHeals()
+	// The inventory screen with an item card per item, its button at x on the interface camera.
+	static InventoryController Inventory(ItemStore store, params Item[] items)
 	{
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		UIManager.Create();
+		StandIn.Step(0.02f);
+		InventoryController inventory = Make<InventoryController>("Inventory", Vector3.zero);
+		inventory.uilCurrent = UIElement.Create<UILayer>();
+		inventory.uibContinue = UIElement.Create<UIButton>();
+		inventory.itemStore = store;
+		inventory.items = new ItemInfo[items.Length];
+		for (int i = 0; i < items.Length; i++)
+		{
+			ItemInfo card = inventory.items[i] = UIElement.Create<ItemInfo>();
+			card.item = items[i];
+			card.uiButton = UIElement.Create<UIButton>();
+			card.uiButton.position = new Vector3(0.5f * i - 1, 0, 1);
+			UIManager.current.AddElement(card.uiButton);
+			card.uiiBought = UIElement.Create<UIIndicator>();
+			card.uiiBought.states.Add(new Rect(0, 0, 0.5f, 0.5f));
+		}
+		return inventory;
+	}
+
+	[Fact]
+	public void Job11_CardsBuyItemsWithBucksThatChangeThePlayer_AndASpawnedMedKitHeals()
+	{
+		PlayerPrefs.SetString(Constants.BURSE, "1700");
 		Player player = Diver(Vector3.zero);
 		FlashLightElement lamp = Make<FlashLightElement>("Lamp", Vector3.zero);
 		RadarElement radar = Make<RadarElement>("Radar", Vector3.zero);
@@ -131,6 +158,7 @@ public class WorldTests
 		radarItem.radar = radar;
 		ItemStore store = Make<ItemStore>("ItemStore", Vector3.zero);
 		store.buyanleItems = new Item[] { tanks, flashLight, radarItem };
+		InventoryController inventory = Inventory(store, tanks, radarItem);
 		Prey fish = Fish<Prey>(new Vector3(0, 0, 20), 0);
 		// The template lies far from the diver; its copies come at the spawner, on the diver.
 		MedKit template = Make<MedKit>("MedKit", new Vector3(0, 500, 0));
@@ -141,15 +169,19 @@ public class WorldTests
 		location.count = new int[] { 1 };
 		location.spawners = new SpawnerController[] { spawner };
 		location.deltaTime = 1;
-		On(player, tanks, flashLight, radarItem, store, fish, template, spawner, location);
+		On(player, tanks, flashLight, radarItem, store, inventory, fish, template, spawner, location);
 		player.healthValue = 50;
 		player.disable = true;
+		inventory.GetDelegateControl(null);
 
-		store.BuyItem(tanks);
+		LocationsResultsTests.Tap(inventory.items[0].uiButton);
+		LocationsResultsTests.Tap(inventory.items[1].uiButton);
 		store.BuyItem(flashLight);
-		store.BuyItem(radarItem);
 		Run(1.5f);
 
+		Assert.Equal(100, Burse.current.ShowMoney());
+		Assert.True(store.ContainsItem(Item.ItemType.AirTanks) && store.ContainsItem(Item.ItemType.Radar));
+		Assert.Equal(0.5f, inventory.items[1].uiiBought.uv.width);
 		Assert.Equal(180f, player.MAX_AIR);
 		Assert.InRange(player.airValue, 178f, 180f);
 		Assert.True(lamp.gameObject.active);
@@ -157,6 +189,25 @@ public class WorldTests
 		foreach (Transform m in radar.transform) mark = m;
 		Assert.Equal(2f, mark.localPosition.y, 3);
 		Assert.Equal(80f, player.healthValue);
+	}
+
+	[Fact]
+	public void ACardRefusedForTooFewBucksLeavesWalletStoreAndCardAsTheyWere()
+	{
+		PlayerPrefs.SetString(Constants.BURSE, "300");
+		ItemStore store = Make<ItemStore>("ItemStore", Vector3.zero);
+		Fins fins = Make<Fins>("Fins", Vector3.zero);
+		store.buyanleItems = new Item[] { fins };
+		InventoryController inventory = Inventory(store, fins);
+		On(store, fins, inventory);
+		inventory.GetDelegateControl(null);
+		Rect card = inventory.items[0].uiiBought.uv;
+
+		LocationsResultsTests.Tap(inventory.items[0].uiButton);
+
+		Assert.Equal(300, Burse.current.ShowMoney());
+		Assert.False(store.ContainsItem(Item.ItemType.Fins));
+		Assert.Equal(card, inventory.items[0].uiiBought.uv);
 	}
 
 	[Fact]

@@ -10,6 +10,7 @@ public class HUDController : MenuController
 	
 	public MenuController mcShoot;
 	public MenuController mcGameMenu;
+	public MenuController mcPost;
 	
 	protected override void RegisterButtons()
 	{
@@ -28,6 +29,13 @@ public class HUDController : MenuController
 		uitpJoystick.onTouchMoved -= OnTouchJoystick;
 		uitpJoystick.onTouchEnded -= OnTouchEndedJoystick;
 		player.joystick = Vector2.zero;
+	}
+	
+	// The dive ends when the air or the health is gone.
+	void Update()
+	{
+		if(player.airValue <= 0 || player.healthValue <= 0)
+			DelegateControl(mcPost);
 	}
 	
 	void OnButtonClicked(UIButton b)

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Player : AObject, IPredator
+public class Player : AObject, IPredator, Storage
 {
 	const float BORDER = 75f;
 
@@ -13,8 +13,6 @@ public class Player : AObject, IPredator
 	public float damageValue = 50f;
 	public float defaultSpeed = 1f;
 	public float boostSpeed = 1.5f;
-	// Health lost each second without air.
-	public float drownDamage = 5f;
 	public float radius = 3f;
 	public bool disable;
 	public Speargun speargun;
@@ -58,8 +56,7 @@ public class Player : AObject, IPredator
 
 	void OnSecond(Timer t)
 	{
-		if (airValue > 0) airValue = Mathf.Max(0f, airValue - 1f);
-		else healthValue -= drownDamage;
+		airValue = Mathf.Max(0f, airValue - 1f);
 	}
 
 	// The rotation to append to one with the given angles: delta.x yaws, delta.y pitches (in
@@ -69,6 +66,17 @@ public class Player : AObject, IPredator
 		float k = Control.current.sensitivity * Constants.current.gameSpeedFactor;
 		float pitch = Mathf.Clamp(Mathf.DeltaAngle(0f, eulerAngles.x) - delta.y * k, -border, border);
 		return Quaternion.Inverse(Quaternion.Euler(eulerAngles)) * Quaternion.Euler(pitch, eulerAngles.y + delta.x * k, 0f);
+	}
+
+	// Kept under the object's name, for a resumed dive.
+	public void save()
+	{
+		PlayerPrefs.SetString(name, DataStorage.packingTransform(transform));
+	}
+
+	public void load()
+	{
+		DataStorage.unpackingTransform(transform, PlayerPrefs.GetString(name));
 	}
 
 	public bool Hit(IPredator predator, float damage)

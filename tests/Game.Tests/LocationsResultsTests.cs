@@ -7,13 +7,6 @@ using Object = UnityEngine.Object;
 // Wallet, locations, recommendation and purchase, ads and waiting, results, leaderboard sync, game menu and resume.
 public class LocationsResultsTests : IDisposable
 {
-	// A test's own saved element: its transform is packed on save and unpacked on load.
-	public class Keeper : MonoBehaviour, Storage
-	{
-		public void save() { PlayerPrefs.SetString("keeper", DataStorage.packingTransform(transform)); }
-		public void load() { DataStorage.unpackingTransform(transform, PlayerPrefs.GetString("keeper")); }
-	}
-
 	Constants constants;
 	List<GameObject> built = new List<GameObject>();
 	float nextX;
@@ -214,21 +207,37 @@ public class LocationsResultsTests : IDisposable
 		return p;
 	}
 
-	// A dive's results: 2 fish, 13 kg; results go on to the loading screen (no chooser in a dive).
+	// A dive that ends in its results: the spear kills a fish of 13 kg, then the air runs out and the
+	// HUD hands over to the results, which go on to the loading screen (no chooser in a dive).
 	void Results()
 	{
 		Dive();
-		Statistic.current.Add(Fish(8));
-		Statistic.current.Add(Fish(5));
+		Player diver = WorldTests.Diver(Vector3.zero);
+		diver.MAX_AIR = 3;
+		Fish fish = Fish(13);
+		fish.healthValue = 40;
+		fish.speed = 0;
+		fish.transform.position = new Vector3(0, 0, 20);
+		HUDController hud = Screen<HUDController>();
+		hud.uibShoot = Button();
+		hud.uibPause = Button();
+		hud.uitpJoystick = UIElement.Create<UITouchPad>();
+		hud.uitpJoystick.position = new Vector3(1.3f, 0.8f, 1);
+		hud.player = diver;
+		ShootController shoot = Screen<ShootController>();
+		shoot.player = diver;
+		shoot.hideOnShoot = new GameObject[0];
+		hud.mcShoot = shoot;
 		post = Screen<PostController>();
-		First(Level.Param.None, post, post);
+		hud.mcPost = post;
+		First(Level.Param.None, hud, hud, shoot, post);
 		PostDecorator pd = Make<PostDecorator>();
 		posting = Posting(pd);
 		LogoScene.Serialize(post, "postingDecorator", pd);
 		post.mcPosting = posting;
 		ADController ads = Make<ADController>();
 		ads.mcPost = post;
-		ads.mcGameMenu = Screen<GameMenuController>();
+		hud.mcGameMenu = ads.mcGameMenu = Screen<GameMenuController>();
 		ads.mcLoading = Screen<LoadingController>();
 		post.uibFacebook = Button();
 		post.uibGameCenter = Button();
@@ -239,7 +248,12 @@ public class LocationsResultsTests : IDisposable
 		post.facebookText = "fb {0}";
 		post.gameCenterTect = "gc {0}";
 		Activate();
+		diver.gameObject.SetActiveRecursively(true);
+		fish.gameObject.active = true;
 		StandIn.Step(0.02f);
+		Tap(hud.uibShoot);
+		for(int i = 0; i < 40; i++)
+			StandIn.Step(0.1f);
 	}
 
 	[Fact]
@@ -250,7 +264,7 @@ public class LocationsResultsTests : IDisposable
 		Assert.Equal("99990", post.uitvFishBucks.text);
 		Tap(post.uibGameCenter);
 		Assert.Equal(Level.Type.MainMenu, Level.current.type);
-		Assert.Equal("2;13;2", PlayerPrefs.GetString(Constants.HIGHSCORE));
+		Assert.Equal("1;13;2", PlayerPrefs.GetString(Constants.HIGHSCORE));
 		Object.Destroy(Burse.current.gameObject);
 		StandIn.Step(0.02f);
 		Assert.Equal(99999, Burse.current.ShowMoney());
@@ -348,7 +362,7 @@ public class LocationsResultsTests : IDisposable
 		Tap(post.uibFacebook);
 		Assert.Equal(26, Burse.current.ShowMoney());
 		Assert.Equal("posted", posting.uitvText.text);
-		Assert.Equal("caught 2 fish, 13 kg in Lagoon", FacebookIOS.posts[0][0]);
+		Assert.Equal("caught 1 fish, 13 kg in Lagoon", FacebookIOS.posts[0][0]);
 		Assert.Equal(Level.Param.Level, Level.current.param);
 		Tap(posting.uibOk);
 		Assert.Equal(Level.Type.MainMenu, Level.current.type);
@@ -375,7 +389,6 @@ public class LocationsResultsTests : IDisposable
 	{
 		HUDController hud = null;
 		GameMenuController menu = null;
-		Keeper keeper = null;
 		StandIn.RegisterScene((int)Level.Type.Lagoon, "Lagoon", delegate
 		{
 			Interface();
@@ -396,8 +409,7 @@ public class LocationsResultsTests : IDisposable
 			menu.getDecorator = pause;
 			menu.delegateDecorator = Make<SaveDataDecorator>();
 			menu.delegateDecorator.decorator = Make<GamePauseDecorator>();
-			keeper = Make<Keeper>();
-			Make<DataStorage>().elements = new[] { keeper.gameObject };
+			Make<DataStorage>().elements = new[] { hud.player.gameObject };
 			Activate();
 		});
 		Level.current.Load(Level.Type.Lagoon);
@@ -406,14 +418,15 @@ public class LocationsResultsTests : IDisposable
 		Assert.True(Game.current.pause);
 		Tap(menu.uibResume);
 		Assert.False(Game.current.pause);
-		keeper.transform.position = new Vector3(1, 2, 3);
+		hud.player.transform.position = new Vector3(1, 2, 3);
 		Tap(hud.uibPause);
+		Vector3 saved = hud.player.position;
 		Tap(menu.uibExit);
 		Assert.Equal(Level.Type.MainMenu, Level.current.type);
 		Assert.Equal(Level.Type.Lagoon, Level.current.resumeLevel);
 		Level.current.param = Level.Param.Resume;
 		Level.current.Load(Level.current.resumeLevel);
-		Assert.True(keeper.transform.position == new Vector3(1, 2, 3));
+		Assert.True(hud.player.position == saved && saved.y == 2);
 	}
 
 	[Fact]

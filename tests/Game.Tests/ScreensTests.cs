@@ -367,6 +367,26 @@ public class ScreensTests
 	}
 
 	[Fact]
+	public void BitesThatTakeTheDiversHealthEndTheDiveInTheResults()
+	{
+		HUDController hud = Hud();
+		Probe post = Menu<Probe>("post");
+		hud.mcPost = post;
+		Predator shark = Node("shark").AddComponent<Predator>();
+		Activate();
+		hud.GetDelegateControl(null);
+		shark.Attack(hud.player);
+
+		for (int i = 0; i < 4; i++)
+			shark.Bite();
+		StandIn.Step(0.02f);
+		Assert.Equal(0, post.registered);
+		shark.Bite();
+		StandIn.Step(0.02f);
+		Assert.Equal(1, post.registered);
+	}
+
+	[Fact]
 	public void EditionComesFromTheBundleIdAndAnUnknownOneIsTheFreeLite()
 	{
 		Assert.Equal(RuntimeAppInfo.Type.Lite, RuntimeAppInfo.current.type);

@@ -96,7 +96,7 @@ public class WorldTests
 		return end;
 	}
 
-	static Player Diver(Vector3 at)
+	internal static Player Diver(Vector3 at)
 	{
 		Player player = Make<Player>("Diver", at);
 		player.speargun = Make<Speargun>("Speargun", at);
@@ -584,7 +584,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void Air_RunsOutEachSecond_ThenHealthGoes_AndBiggerTanksKeepTheShare()
+	public void Air_RunsOutEachSecond_AndBiggerTanksKeepTheShare()
 	{
 		Player player = Diver(Vector3.zero);
 		player.MAX_AIR = 2;
@@ -601,9 +601,5 @@ public class WorldTests
 		Assert.Equal(1f, player.airValue, 4);
 		Run(1);
 		Assert.Equal(0f, player.airValue);
-		Assert.Equal(100f, player.healthValue);
-		Run(2.2f);
-
-		Assert.Equal(100f - 2 * player.drownDamage, player.healthValue);
 	}
 }

@@ -30,6 +30,7 @@ public class GameMenuController : MenuController
 		else
 		{
 			Level.current.nextLevel = Level.Type.MainMenu;
+			Level.current.param = Level.Param.None;
 			DelegateControl(mcLoading);
 		}
 	}

@@ -22,6 +22,9 @@ public class LanguageController : MenuController
 	{
 		SoundManager.playOnce(SoundManager.Clip.Click);
 		Localization.current.language = Constants.current.supportedLanguages[Array.IndexOf(uibLanguages, b)];
+		// The texts on screen translate again.
+		foreach(UITextView tv in FindObjectsOfType(typeof(UITextView)))
+			tv.text = tv.text;
 		DelegateControl(mcParent);
 	}
 }

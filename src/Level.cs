@@ -8,6 +8,8 @@ public class Level : MonoBehaviour
 	public enum Param { None, Level, Localization, Resume }
 	
 	public Type nextLevel;
+	// The first screen of the next scene: a hand-over between scenes, so each launch starts at None.
+	public Param param;
 	
 	private static Level level;
 	
@@ -32,12 +34,6 @@ public class Level : MonoBehaviour
 	public Type type
 	{
 		get { return (Type)Application.loadedLevel; }
-	}
-	
-	public Param param
-	{
-		get { return (Param)PlayerPrefs.GetInt(Constants.PARAM, 0); }
-		set { PlayerPrefs.SetInt(Constants.PARAM, (int)value); }
 	}
 	
 	public Type resumeLevel

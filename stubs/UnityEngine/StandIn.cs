@@ -19,6 +19,7 @@ namespace UnityEngine
 		static double fixedTime;
 
 		internal static int width = 480, height = 320;
+		internal static string url;
 		internal static bool quit, mouseHeld, mouseNext, mouseDown, mouseUp;
 		internal static Vector3 mouse;
 		internal static Touch[] touches = new Touch[0], nextTouches = new Touch[0];
@@ -33,6 +34,8 @@ namespace UnityEngine
 		public static bool isEditor { get { return editor; } set { editor = value; } }
 		public static Vector3 acceleration { get { return accel; } set { accel = value; } }
 		public static bool quitRequested { get { return quit; } }
+		// The last URL the game asked to open.
+		public static string openedURL { get { return url; } }
 
 		public static void SetScreen(int width, int height)
 		{
@@ -76,6 +79,7 @@ namespace UnityEngine
 			doomed.Clear();
 			scenes.Clear();
 			PlayerPrefs.values.Clear();
+			url = null;
 			inStep = quit = editor = mouseHeld = mouseNext = mouseDown = mouseUp = false;
 			pendingLevel = -1;
 			fixedTime = 0;
@@ -95,6 +99,15 @@ namespace UnityEngine
 			lang = SystemLanguage.English;
 			Application.level = 0;
 			Random.rnd = new System.Random(0);
+		}
+
+		// A new launch on the same device: everything is reset but what PlayerPrefs keeps.
+		public static void Relaunch()
+		{
+			Dictionary<string, object> kept = new Dictionary<string, object>(PlayerPrefs.values);
+			Reset();
+			foreach (KeyValuePair<string, object> p in kept)
+				PlayerPrefs.values[p.Key] = p.Value;
 		}
 
 		// One frame: destroys made between frames, Starts, FixedUpdates per 0.02 s of scaled time, Update, LateUpdate, then destroys and a level load.

@@ -26,6 +26,11 @@ namespace UnityEngine
 			StandIn.LoadLevel(index);
 		}
 
+		public static void OpenURL(string url)
+		{
+			StandIn.url = url;
+		}
+
 		public static void LoadLevel(string name)
 		{
 			foreach (KeyValuePair<int, KeyValuePair<string, Action>> s in StandIn.scenes)

@@ -385,7 +385,7 @@ public class LocationsResultsTests : IDisposable
 	}
 
 	[Fact]
-	public void Job17_ThePauseMenuResumesAndExitSavesTheDiveThatAResumedLevelLoads()
+	public void Job17_ThePauseMenuResumesAndExitSavesTheDiveThatAResumedLevelLoadsAndLeavesForTheMainMenuScreen()
 	{
 		HUDController hud = null;
 		GameMenuController menu = null;
@@ -394,7 +394,8 @@ public class LocationsResultsTests : IDisposable
 			Interface();
 			hud = Screen<HUDController>();
 			menu = Screen<GameMenuController>();
-			First(Level.Param.None, hud, hud, menu);
+			StartMenuController start = First(Level.Param.None, hud, hud, menu);
+			start.mcCase = new[] { start.mcCase[0], new StartMenuController.Pair { param = Level.Param.Resume, mc = hud } };
 			hud.uibShoot = Button();
 			hud.uibPause = Button();
 			hud.uitpJoystick = UIElement.Create<UITouchPad>();
@@ -427,6 +428,10 @@ public class LocationsResultsTests : IDisposable
 		Level.current.param = Level.Param.Resume;
 		Level.current.Load(Level.current.resumeLevel);
 		Assert.True(hud.player.position == saved && saved.y == 2);
+		StandIn.Step(0.02f);
+		Tap(hud.uibPause);
+		Tap(menu.uibExit);
+		Assert.Equal(Level.Param.None, Level.current.param);
 	}
 
 	[Fact]

@@ -11,15 +11,21 @@ public class ScreensTests
 	public ScreensTests()
 	{
 		StandIn.Reset();
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
 		constants = new GameObject("Constants").AddComponent<Constants>();
 		new GameObject("Materials").AddComponent<MaterialManager>();
-		UIManager.Create();
+		Interface();
 		root = new GameObject("scene");
 		root.active = false;
 		StandIn.Step(0.02f);
+	}
+
+	// The interface camera over a main camera.
+	static void Interface()
+	{
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		UIManager.Create();
 	}
 
 	// A screen that counts its hand-overs.
@@ -125,8 +131,107 @@ public class ScreensTests
 		return hud;
 	}
 
+	MainMenuController mainMenu;
+	SettingsController settings;
+	LanguageController language;
+	GOLocalization[] signs;
+	UITextView text;
+
+	// The main menu scene: its own screen first for None, the language screen first for Localization
+	// (then on to the main menu), settings with calibration, and a text on screen.
+	void MainMenuScene()
+	{
+		root = new GameObject("scene");
+		root.active = false;
+		mainMenu = Menu<MainMenuController>("main menu");
+		mainMenu.uibPlay = Element<UIButton>(mainMenu, -1.2f, 0.6f);
+		mainMenu.uibSettings = Element<UIButton>(mainMenu, -0.6f, 0.6f);
+		mainMenu.uibResume = Element<UIButton>(mainMenu, 0, 0.6f);
+		mainMenu.uibMoreGames = Element<UIButton>(mainMenu, 0.6f, 0.6f);
+		mainMenu.mcChoosing = Menu<ChoosingController>("choosing");
+		mainMenu.mcChoosing.locations = new LocationInfo[0];
+		mainMenu.mcChoosing.mcLoading = Menu<LoadingController>("loading");
+		mainMenu.mcSettings = settings = Menu<SettingsController>("settings");
+		settings.uibBack = Element<UIButton>(settings, -1.2f, 0.6f);
+		settings.uibMute = Element<UIButton>(settings, -0.6f, 0.6f);
+		settings.uibVibration = Element<UIButton>(settings, 0, 0.6f);
+		settings.uibControl = Element<UIButton>(settings, 0.6f, 0.6f);
+		settings.uibCalibration = Element<UIButton>(settings, -0.6f, 0);
+		settings.uibSensitivity = Element<UIButton>(settings, 0, 0);
+		settings.uibLanguage = Element<UIButton>(settings, 0.6f, 0);
+		settings.uiiMute = Element<UIIndicator>(settings, -0.6f, -0.6f);
+		settings.uiiVibration = Element<UIIndicator>(settings, 0, -0.6f);
+		settings.uiiControl = Element<UIIndicator>(settings, 0.6f, -0.6f);
+		settings.uiiMute.states.Add(new Rect(0, 0, 0.5f, 0.5f));
+		CalibrationController calibration = Menu<CalibrationController>("calibration");
+		calibration.uibOk = Element<UIButton>(calibration, 1.2f, -0.6f);
+		settings.mcCalibration = calibration;
+		settings.mcSensitivity = Menu<Probe>("sensitivity");
+		settings.mcMainMenu = mainMenu;
+		settings.mcLanguage = language = Menu<LanguageController>("language");
+		language.uibLanguages = new UIButton[] { Element<UIButton>(language, -0.5f, 0), Element<UIButton>(language, 0.5f, 0) };
+		PostLanguageDecorator back = Add<PostLanguageDecorator>(language);
+		back.parent = language;
+		back.newParent = mainMenu;
+		language.getDecorator.decorator = back;
+		signs = new GOLocalization[] { Element<GOLocalization>(language, 0, 0.5f), Element<GOLocalization>(language, 0, -0.5f) };
+		signs[1].language = SystemLanguage.Spanish;
+		ShowGODecorator showSigns = Add<ShowGODecorator>(language);
+		showSigns.show = true;
+		showSigns.goes = signs;
+		showSigns.delegated = mainMenu;
+		language.delegateDecorator.decorator = showSigns;
+		StartMenuController start = Node("start").AddComponent<StartMenuController>();
+		StartMenuController.Pair first = new StartMenuController.Pair(), choose = new StartMenuController.Pair();
+		first.mc = mainMenu;
+		choose.param = Level.Param.Localization;
+		choose.mc = language;
+		start.mcCase = new StartMenuController.Pair[] { first, choose };
+		start.mcs = new MenuController[] { mainMenu, language };
+		GameObject label = Node("label");
+		label.AddComponent<TextMesh>();
+		LocalizationProcessor translate = label.AddComponent<LocalizationProcessor>();
+		translate.textProcessor = label.AddComponent<FormaterProcessor>();
+		translate.GetComponent<FormaterProcessor>().textWidth = 20;
+		text = label.AddComponent<UITextView>();
+		text.textProcessor = translate;
+		text.stringID = "num_format";
+		root.SetActiveRecursively(true);
+	}
+
 	[Fact]
-	public void Job02_GameSceneStartsOnTheInventoryWhichGoesOnToTheHudWhenDinoIsBought()
+	public void Job02_TheMainMenuSceneStartsOnItsScreenWhichOpensTheLocationsAndMoreGames()
+	{
+		MainMenuScene();
+		StandIn.Step(0.02f);
+
+		Assert.True(mainMenu.uilCurrent.show);
+		Assert.False(language.uilCurrent.show);
+		Tap(mainMenu.uibMoreGames);
+		Assert.Equal(Constants.current.moreGameIOSURL, StandIn.openedURL);
+		Tap(mainMenu.uibPlay);
+		Assert.True(mainMenu.mcChoosing.uilCurrent.show);
+		Assert.False(mainMenu.uilCurrent.show);
+	}
+
+	[Fact]
+	public void ResumeShowsOnlyWhileALocationIsKeptAndLoadsItToResume()
+	{
+		MainMenuScene();
+		StandIn.Step(0.02f);
+		Assert.False(mainMenu.uibResume.show);
+		Level.current.resumeLevel = Level.Type.DeepWater;
+		Tap(mainMenu.uibSettings);
+		Tap(settings.uibBack);
+
+		Assert.True(mainMenu.uibResume.show);
+		Tap(mainMenu.uibResume);
+		Assert.Equal((int)Level.Type.DeepWater, Application.loadedLevel);
+		Assert.Equal(Level.Param.Resume, Level.current.param);
+	}
+
+	[Fact]
+	public void GameSceneStartsOnTheInventoryWhichGoesOnToTheHudWhenDinoIsBought()
 	{
 		Constants.LevelTypePairBool dino = new Constants.LevelTypePairBool();
 		dino.key = Level.Type.Dino;
@@ -210,27 +315,11 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Job04_SettingsSwitchAndKeepMuteVibrationAndControlAndOpenTheirScreens()
+	public void Job04_SettingsFromTheMainMenuSwitchAndKeepTheirValuesCalibrateAndGoBack()
 	{
-		SettingsController settings = Menu<SettingsController>("settings");
-		settings.uibBack = Element<UIButton>(settings, -1.2f, 0.6f);
-		settings.uibMute = Element<UIButton>(settings, -0.6f, 0.6f);
-		settings.uibVibration = Element<UIButton>(settings, 0, 0.6f);
-		settings.uibControl = Element<UIButton>(settings, 0.6f, 0.6f);
-		settings.uibCalibration = Element<UIButton>(settings, -0.6f, 0);
-		settings.uibSensitivity = Element<UIButton>(settings, 0, 0);
-		settings.uibLanguage = Element<UIButton>(settings, 0.6f, 0);
-		settings.uiiMute = Element<UIIndicator>(settings, -0.6f, -0.6f);
-		settings.uiiVibration = Element<UIIndicator>(settings, 0, -0.6f);
-		settings.uiiControl = Element<UIIndicator>(settings, 0.6f, -0.6f);
-		settings.uiiMute.states.Add(new Rect(0, 0, 0.5f, 0.5f));
-		Probe calibration = Menu<Probe>("calibration");
-		settings.mcCalibration = calibration;
-		settings.mcSensitivity = Menu<Probe>("sensitivity");
-		settings.mcMainMenu = Menu<Probe>("main menu");
-		settings.mcLanguage = Menu<Probe>("language");
-		Activate();
-		settings.GetDelegateControl(null);
+		MainMenuScene();
+		StandIn.Step(0.02f);
+		Tap(mainMenu.uibSettings);
 
 		Assert.True(settings.uibSensitivity.show);
 		Assert.False(settings.uibCalibration.show);
@@ -248,7 +337,11 @@ public class ScreensTests
 		Assert.False(Game.current.vibration);
 		Assert.Equal(Control.Type.Accelerometer, Control.current.type);
 		Tap(settings.uibCalibration);
-		Assert.Equal(1, calibration.registered);
+		StandIn.acceleration = new Vector3(0.1f, -0.7f, -0.7f);
+		Tap(((CalibrationController)settings.mcCalibration).uibOk);
+		Assert.Equal(new Vector3(0.1f, -0.7f, -0.7f), Accelerometer.defaultPosition);
+		Tap(settings.uibBack);
+		Assert.True(mainMenu.uilCurrent.show);
 		Assert.False(settings.uilCurrent.show);
 	}
 
@@ -284,43 +377,37 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Job06_LanguageScreenSetsTheLanguageAndTextsTranslateAndFormatNumbers()
+	public void Job06_TheFirstLaunchAsksTheLanguageWhichTranslatesTheTextsAndLaterLaunchesOpenTheMainMenu()
 	{
-		Constants.SystemLanguagePairString english = new Constants.SystemLanguagePairString(), spanish = new Constants.SystemLanguagePairString();
-		english.key = SystemLanguage.English;
-		english.data = "English";
-		spanish.key = SystemLanguage.Spanish;
-		spanish.data = "Spanish";
-		LogoScene.Serialize(constants, "languageResurceFilesValues", new Constants.SystemLanguagePairString[] { english, spanish });
-		LanguageController language = Menu<LanguageController>("language");
-		language.uibLanguages = new UIButton[] { Element<UIButton>(language, -0.5f, 0), Element<UIButton>(language, 0.5f, 0) };
-		Probe settings = Menu<Probe>("settings");
-		GOLocalization[] signs = { Element<GOLocalization>(language, 0, 0.5f), Element<GOLocalization>(language, 0, -0.5f) };
-		signs[1].language = SystemLanguage.Spanish;
-		ShowGODecorator showSigns = Add<ShowGODecorator>(language);
-		showSigns.show = true;
-		showSigns.goes = signs;
-		showSigns.delegated = settings;
-		language.delegateDecorator = showSigns;
-		GameObject label = Node("label");
-		label.AddComponent<TextMesh>();
-		LocalizationProcessor translate = label.AddComponent<LocalizationProcessor>();
-		translate.textProcessor = label.AddComponent<FormaterProcessor>();
-		translate.GetComponent<FormaterProcessor>().textWidth = 20;
-		UITextView text = label.AddComponent<UITextView>();
-		text.textProcessor = translate;
-		text.stringID = "num_format";
-		Activate();
-		Assert.False(Localization.current.useLanguage);
-		language.GetDelegateControl(settings);
+		System.Action launch = delegate
+		{
+			StandIn.RegisterScene((int)Level.Type.MainMenu, "MainMenu", delegate { Interface(); MainMenuScene(); });
+			LogoScene.Build(delegate(Constants c)
+			{
+				Constants.SystemLanguagePairString spanish = new Constants.SystemLanguagePairString();
+				spanish.key = SystemLanguage.Spanish;
+				spanish.data = "Spanish";
+				LogoScene.Serialize(c, "languageResurceFilesValues", new Constants.SystemLanguagePairString[] { spanish });
+			});
+			StandIn.Step(0.02f);
+			StandIn.Step(0.02f);
+		};
+		StandIn.Relaunch();
+		launch();
+		Assert.True(language.uilCurrent.show);
+		Assert.False(mainMenu.uilCurrent.show);
+		Assert.Equal("num_format ", text.textMesh.text);
 
 		Tap(language.uibLanguages[1]);
 		Assert.Equal(SystemLanguage.Spanish, Localization.current.language);
-		Assert.True(Localization.current.useLanguage);
-		Assert.Equal(1, settings.registered);
+		Assert.Equal("{0:0.#} ", text.textMesh.text);
+		Assert.True(mainMenu.uilCurrent.show);
 		Assert.False(signs[0].show);
 		Assert.True(signs[1].show);
-		Assert.Equal("{0:0.#} ", text.textMesh.text);
+		StandIn.Relaunch();
+		launch();
+		Assert.True(mainMenu.uilCurrent.show);
+		Assert.False(language.uilCurrent.show);
 		Assert.Equal(12.5f.ToString("0.#") + " " + 7, string.Format(Constants.current.numFormat, 12.5f) + " " + string.Format(Constants.current.numFormat, 7));
 	}
 

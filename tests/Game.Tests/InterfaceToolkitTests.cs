@@ -7,24 +7,14 @@ public class InterfaceToolkitTests
 	public InterfaceToolkitTests()
 	{
 		StandIn.Reset();
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		UIManager.Create();
-		StandIn.Step(0.02f);
-	}
-
-	// World (x, y) on the interface camera as a screen point: 480x320 pixels, half height 1 unit.
-	static void Touch(TouchPhase phase, float x, float y)
-	{
-		StandIn.SetTouches(new Touch(0, phase, new Vector2((x / 1.5f + 1) * 240, (y + 1) * 160)));
+		ScreensTests.Interface();
 		StandIn.Step(0.02f);
 	}
 
 	static void Tap(float x, float y)
 	{
-		Touch(TouchPhase.Began, x, y);
-		Touch(TouchPhase.Ended, x, y);
+		ScreensTests.Touch(0, TouchPhase.Began, x, y);
+		ScreensTests.Touch(0, TouchPhase.Ended, x, y);
 	}
 
 	static T Add<T>(float x, float y, int depth) where T : UIElement
@@ -58,12 +48,12 @@ public class InterfaceToolkitTests
 		b.pressedUVSet = new Rect(0, 0, 0.5f, 0.5f);
 		int clicks = 0;
 		b.onClicked += delegate { clicks++; };
-		Touch(TouchPhase.Began, 0, 0);
-		Touch(TouchPhase.Moved, 0, 0);
+		ScreensTests.Touch(0, TouchPhase.Began, 0, 0);
+		ScreensTests.Touch(0, TouchPhase.Moved, 0, 0);
 		Assert.Equal(0.5f, b.uv.width);
-		Touch(TouchPhase.Moved, 0.5f, 0);
+		ScreensTests.Touch(0, TouchPhase.Moved, 0.5f, 0);
 		Assert.Equal(1f, b.uv.width);
-		Touch(TouchPhase.Ended, 0.5f, 0);
+		ScreensTests.Touch(0, TouchPhase.Ended, 0.5f, 0);
 		b.show = false;
 		Tap(0, 0);
 		Assert.Equal(0, clicks);
@@ -100,9 +90,9 @@ public class InterfaceToolkitTests
 		pad.onTouchBegan += delegate(UITouchPad p, Vector2 v) { log.Add("began " + (v.x > 0)); };
 		pad.onTouchMoved += delegate(UITouchPad p, Vector2 v) { log.Add("moved " + (v.x > 0)); };
 		pad.onTouchEnded += delegate(UITouchPad p, Vector2 v) { log.Add("ended " + (v.x > 0)); };
-		Touch(TouchPhase.Began, 0.05f, 0);
-		Touch(TouchPhase.Moved, -0.5f, 0);
-		Touch(TouchPhase.Ended, -0.5f, 0);
+		ScreensTests.Touch(0, TouchPhase.Began, 0.05f, 0);
+		ScreensTests.Touch(0, TouchPhase.Moved, -0.5f, 0);
+		ScreensTests.Touch(0, TouchPhase.Ended, -0.5f, 0);
 		pad.gameObject.active = false;
 		Tap(0.05f, 0);
 		Assert.Equal(new[] { "began True", "moved False", "ended False" }, log);
@@ -123,9 +113,9 @@ public class InterfaceToolkitTests
 		s.speedMultiplier = 1;
 		s.inhibition = 25;
 		go.active = true;
-		Touch(TouchPhase.Began, 0.1f, 0.1f);
-		Touch(TouchPhase.Moved, 0.3f, 0.1f);
-		Touch(TouchPhase.Ended, 0.3f, 0.1f);
+		ScreensTests.Touch(0, TouchPhase.Began, 0.1f, 0.1f);
+		ScreensTests.Touch(0, TouchPhase.Moved, 0.3f, 0.1f);
+		ScreensTests.Touch(0, TouchPhase.Ended, 0.3f, 0.1f);
 		for (int i = 0; i < 30; i++) StandIn.Step(0.02f);
 		Vector3 rest = content.transform.localPosition;
 		StandIn.Step(0.02f);
@@ -133,8 +123,8 @@ public class InterfaceToolkitTests
 		Assert.InRange(rest.x, 0.1f, 2.9f);
 		Assert.Equal(0f, rest.y);
 		s.speedMultiplier = 100;
-		Touch(TouchPhase.Began, 0.1f, 0.1f);
-		Touch(TouchPhase.Moved, 0.3f, 0.1f);
+		ScreensTests.Touch(0, TouchPhase.Began, 0.1f, 0.1f);
+		ScreensTests.Touch(0, TouchPhase.Moved, 0.3f, 0.1f);
 		Assert.Equal(3f, content.transform.localPosition.x);
 	}
 

@@ -50,10 +50,7 @@ public class LocationsResultsTests : IDisposable
 
 	void Interface()
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		UIManager.Create();
+		ScreensTests.Interface();
 		nextX = -1.35f;
 	}
 
@@ -106,16 +103,6 @@ public class LocationsResultsTests : IDisposable
 	UITextView Text()
 	{
 		return Make<TextMesh>().gameObject.AddComponent<UITextView>();
-	}
-
-	// A touch on the button's centre: 480x320 pixels, the interface camera's half height is 1.
-	internal static void Tap(UIButton b)
-	{
-		Vector2 p = new Vector2((b.position.x / 1.5f + 1) * 240, (b.position.y + 1) * 160);
-		StandIn.SetTouches(new Touch(0, TouchPhase.Began, p));
-		StandIn.Step(0.02f);
-		StandIn.SetTouches(new Touch(0, TouchPhase.Ended, p));
-		StandIn.Step(0.02f);
 	}
 
 	static Fish Fish(float weight)
@@ -251,9 +238,8 @@ public class LocationsResultsTests : IDisposable
 		diver.gameObject.SetActiveRecursively(true);
 		fish.gameObject.active = true;
 		StandIn.Step(0.02f);
-		Tap(hud.uibShoot);
-		for(int i = 0; i < 40; i++)
-			StandIn.Step(0.1f);
+		ScreensTests.Tap(hud.uibShoot);
+		WorldTests.Run(4);
 	}
 
 	[Fact]
@@ -262,7 +248,7 @@ public class LocationsResultsTests : IDisposable
 		PlayerPrefs.SetString(Constants.BURSE, "99990");
 		Results();
 		Assert.Equal("99990", post.uitvFishBucks.text);
-		Tap(post.uibGameCenter);
+		ScreensTests.Tap(post.uibGameCenter);
 		Assert.Equal(Level.Type.MainMenu, Level.current.type);
 		Assert.Equal("1;13;2", PlayerPrefs.GetString(Constants.HIGHSCORE));
 		Object.Destroy(Burse.current.gameObject);
@@ -276,13 +262,13 @@ public class LocationsResultsTests : IDisposable
 		PlayerPrefs.SetString(Constants.BURSE, "100");
 		Chooser();
 		Assert.Equal(new[] { 1, 1, 1, 0 }, Path());
-		Tap(shallow);
+		ScreensTests.Tap(shallow);
 		Assert.False(Level.current.GetBoughtLocations()[Level.Type.ShallowWater]);
 		Burse.current.AddSomeMoney(150);
-		Tap(shallow);
+		ScreensTests.Tap(shallow);
 		Assert.Equal(50, Burse.current.ShowMoney());
 		Assert.Equal(new[] { 1, 1, 1, 1 }, Path());
-		Tap(shallow);
+		ScreensTests.Tap(shallow);
 		Assert.Equal(Level.Type.ShallowWater, Level.current.type);
 		Assert.Equal(Level.Param.None, Level.current.param);
 		Assert.True(Level.current.GetBoughtLocations()[Level.Type.ShallowWater]);
@@ -321,11 +307,11 @@ public class LocationsResultsTests : IDisposable
 		List<string> asked = new List<string>();
 		iap.OnFailed += delegate(InAppPurchase i, string item) { asked.Add(item); };
 		Assert.Equal("Fins", rec.uibBuy.transform.parent.gameObject.GetComponent<ItemInfo>().itemName);
-		Tap(rec.uibBuy);
+		ScreensTests.Tap(rec.uibBuy);
 		Assert.Equal("failed", rec.purchaseController.uitvStatus.text);
-		Tap(rec.uibBuy);
+		ScreensTests.Tap(rec.uibBuy);
 		Assert.Equal(new[] { "Fins", "Fins" }, asked);
-		Tap(rec.uibContinue);
+		ScreensTests.Tap(rec.uibContinue);
 		Assert.Same(rec, inventory.mcParent);
 	}
 
@@ -336,14 +322,14 @@ public class LocationsResultsTests : IDisposable
 		Chooser();
 		AdMobIOS admob = (AdMobIOS)Object.FindObjectOfType(typeof(AdMobIOS));
 		Assert.True(admob.show);
-		Tap(lagoon);
+		ScreensTests.Tap(lagoon);
 		Assert.True(admob.position == waiting.adPosition);
 		// A tick shows the time left before it counts the frame.
 		StandIn.Step(0.02f);
 		StandIn.Step(1.5f);
 		StandIn.Step(0.02f);
 		Assert.Equal("4 seconds", waiting.uitvText.text);
-		Tap(waiting.uibNoADs);
+		ScreensTests.Tap(waiting.uibNoADs);
 		Assert.Equal("failed", waiting.purchaseController.uitvStatus.text);
 		Assert.True(admob.show);
 		for(int i = 0; i < 7; i++)
@@ -359,12 +345,12 @@ public class LocationsResultsTests : IDisposable
 		Assert.Equal("13", post.uitvTotalWeight.text);
 		Assert.Equal("fb 26", post.uitvFacebookResult.text);
 		Assert.Equal("gc 13", post.uitvGameCenterResult.text);
-		Tap(post.uibFacebook);
+		ScreensTests.Tap(post.uibFacebook);
 		Assert.Equal(26, Burse.current.ShowMoney());
 		Assert.Equal("posted", posting.uitvText.text);
 		Assert.Equal("caught 1 fish, 13 kg in Lagoon", FacebookIOS.posts[0][0]);
 		Assert.Equal(Level.Param.Level, Level.current.param);
-		Tap(posting.uibOk);
+		ScreensTests.Tap(posting.uibOk);
 		Assert.Equal(Level.Type.MainMenu, Level.current.type);
 	}
 
@@ -415,22 +401,22 @@ public class LocationsResultsTests : IDisposable
 		});
 		Level.current.Load(Level.Type.Lagoon);
 		StandIn.Step(0.02f);
-		Tap(hud.uibPause);
+		ScreensTests.Tap(hud.uibPause);
 		Assert.True(Game.current.pause);
-		Tap(menu.uibResume);
+		ScreensTests.Tap(menu.uibResume);
 		Assert.False(Game.current.pause);
 		hud.player.transform.position = new Vector3(1, 2, 3);
-		Tap(hud.uibPause);
+		ScreensTests.Tap(hud.uibPause);
 		Vector3 saved = hud.player.position;
-		Tap(menu.uibExit);
+		ScreensTests.Tap(menu.uibExit);
 		Assert.Equal(Level.Type.MainMenu, Level.current.type);
 		Assert.Equal(Level.Type.Lagoon, Level.current.resumeLevel);
 		Level.current.param = Level.Param.Resume;
 		Level.current.Load(Level.current.resumeLevel);
 		Assert.True(hud.player.position == saved && saved.y == 2);
 		StandIn.Step(0.02f);
-		Tap(hud.uibPause);
-		Tap(menu.uibExit);
+		ScreensTests.Tap(hud.uibPause);
+		ScreensTests.Tap(menu.uibExit);
 		Assert.Equal(Level.Param.None, Level.current.param);
 	}
 
@@ -479,11 +465,11 @@ public class LocationsResultsTests : IDisposable
 		waiting.purchaseController.BuyItem("Gun");
 		Assert.Equal("Gun.lite", asked);
 		Assert.Equal("Gun", answered);
-		Tap(lagoon);
+		ScreensTests.Tap(lagoon);
 		Assert.True(ad.show);
 		// The test, not the stand-in, pays: the stand-in's refusal is held back and a success raised.
 		billing.OnFailed = null;
-		Tap(waiting.uibNoADs);
+		ScreensTests.Tap(waiting.uibNoADs);
 		billing.OnSuccess(billing, "noads.lite");
 		Assert.False(ADManager.current.useADs);
 		Assert.False(ad.show);
@@ -499,7 +485,7 @@ public class LocationsResultsTests : IDisposable
 		Chooser();
 		AdMobIOS admob = (AdMobIOS)Object.FindObjectOfType(typeof(AdMobIOS));
 		Assert.Equal("pro", admob.id);
-		Tap(lagoon);
+		ScreensTests.Tap(lagoon);
 		Assert.Equal(Level.Type.Lagoon, Level.current.type);
 		Assert.False(admob.show);
 	}

@@ -20,7 +20,7 @@ public class ScreensTests
 	}
 
 	// The interface camera over a main camera.
-	static void Interface()
+	internal static void Interface()
 	{
 		GameObject cam = new GameObject("Main Camera");
 		cam.tag = "MainCamera";
@@ -103,13 +103,13 @@ public class ScreensTests
 	}
 
 	// World (x, y) on the interface camera as a screen point: 480x320 pixels, half height 1 unit.
-	static void Touch(int finger, TouchPhase phase, float x, float y)
+	internal static void Touch(int finger, TouchPhase phase, float x, float y)
 	{
 		StandIn.SetTouches(new Touch(finger, phase, new Vector2((x / 1.5f + 1) * 240, (y + 1) * 160)));
 		StandIn.Step(0.02f);
 	}
 
-	static void Tap(UIElement e)
+	internal static void Tap(UIElement e)
 	{
 		Touch(0, TouchPhase.Began, e.position.x, e.position.y);
 		Touch(0, TouchPhase.Ended, e.position.x, e.position.y);

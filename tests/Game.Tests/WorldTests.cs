@@ -25,7 +25,7 @@ public class WorldTests
 		foreach (Component c in all) c.gameObject.active = true;
 	}
 
-	static void Run(float seconds)
+	internal static void Run(float seconds)
 	{
 		for (int i = Mathf.RoundToInt(seconds / 0.1f); i > 0; i--) StandIn.Step(0.1f);
 	}
@@ -117,10 +117,7 @@ public class WorldTests
 	// The inventory screen with an item card per item, its button at x on the interface camera.
 	static InventoryController Inventory(ItemStore store, params Item[] items)
 	{
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		UIManager.Create();
+		ScreensTests.Interface();
 		StandIn.Step(0.02f);
 		InventoryController inventory = Make<InventoryController>("Inventory", Vector3.zero);
 		inventory.uilCurrent = UIElement.Create<UILayer>();
@@ -174,8 +171,8 @@ public class WorldTests
 		player.disable = true;
 		inventory.GetDelegateControl(null);
 
-		LocationsResultsTests.Tap(inventory.items[0].uiButton);
-		LocationsResultsTests.Tap(inventory.items[1].uiButton);
+		ScreensTests.Tap(inventory.items[0].uiButton);
+		ScreensTests.Tap(inventory.items[1].uiButton);
 		store.BuyItem(flashLight);
 		Run(1.5f);
 
@@ -203,7 +200,7 @@ public class WorldTests
 		inventory.GetDelegateControl(null);
 		Rect card = inventory.items[0].uiiBought.uv;
 
-		LocationsResultsTests.Tap(inventory.items[0].uiButton);
+		ScreensTests.Tap(inventory.items[0].uiButton);
 
 		Assert.Equal(300, Burse.current.ShowMoney());
 		Assert.False(store.ContainsItem(Item.ItemType.Fins));

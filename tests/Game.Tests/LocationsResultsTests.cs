@@ -105,15 +105,6 @@ public class LocationsResultsTests : IDisposable
 		return Make<TextMesh>().gameObject.AddComponent<UITextView>();
 	}
 
-	static Fish Fish(float weight)
-	{
-		GameObject g = new GameObject("fish");
-		g.active = false;
-		Fish f = g.AddComponent<Fish>();
-		f.weight = weight;
-		return f;
-	}
-
 	PurchaseController Purchase()
 	{
 		PurchaseController pc = Make<PurchaseController>();
@@ -201,10 +192,9 @@ public class LocationsResultsTests : IDisposable
 		Dive();
 		Player diver = WorldTests.Diver(Vector3.zero);
 		diver.MAX_AIR = 3;
-		Fish fish = Fish(13);
+		Prey fish = WorldTests.Fish<Prey>(new Vector3(0, 0, 20), 0);
+		fish.weight = 13;
 		fish.healthValue = 40;
-		fish.speed = 0;
-		fish.transform.position = new Vector3(0, 0, 20);
 		HUDController hud = Screen<HUDController>();
 		hud.uibShoot = Button();
 		hud.uibPause = Button();

@@ -54,7 +54,7 @@ public class WorldTests
 		return gates;
 	}
 
-	static T Fish<T>(Vector3 at, float speed) where T : Fish
+	internal static T Fish<T>(Vector3 at, float speed) where T : Fish
 	{
 		T fish = Make<T>(typeof(T).Name, at);
 		fish.speed = speed;

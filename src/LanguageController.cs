@@ -22,8 +22,8 @@ public class LanguageController : MenuController
 	{
 		SoundManager.playOnce(SoundManager.Clip.Click);
 		Localization.current.language = Constants.current.supportedLanguages[Array.IndexOf(uibLanguages, b)];
-		// The texts on screen translate again.
-		foreach(UITextView tv in FindObjectsOfType(typeof(UITextView)))
+		// The texts of every screen, hidden ones too, translate again.
+		foreach(UITextView tv in Resources.FindObjectsOfTypeAll(typeof(UITextView)))
 			tv.text = tv.text;
 		DelegateControl(mcParent);
 	}

@@ -74,10 +74,16 @@ namespace UnityEngine
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
+			return Find(type, true);
+		}
+
+		// Every live object of the type; of active GameObjects only when activeOnly.
+		internal static Object[] Find(Type type, bool activeOnly)
+		{
 			List<Object> found = new List<Object>();
 			foreach (GameObject g in StandIn.objects)
 			{
-				if (!g.isActive) continue;
+				if (activeOnly && !g.isActive) continue;
 				if (type.IsInstanceOfType(g)) found.Add(g);
 				foreach (Component c in g.components)
 					if (type.IsInstanceOfType(c)) found.Add(c);

@@ -173,6 +173,12 @@ namespace UnityEngine
 			t.content = File.ReadAllText(file);
 			return t;
 		}
+
+		// Every loaded object of the type, active or not.
+		public static Object[] FindObjectsOfTypeAll(Type type)
+		{
+			return Object.Find(type, false);
+		}
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

@@ -135,10 +135,10 @@ public class ScreensTests
 	SettingsController settings;
 	LanguageController language;
 	GOLocalization[] signs;
-	UITextView text;
+	UITextView text, settingsText;
 
 	// The main menu scene: its own screen first for None, the language screen first for Localization
-	// (then on to the main menu), settings with calibration, and a text on screen.
+	// (then on to the main menu), settings with calibration, and a text on the main menu and on settings.
 	void MainMenuScene()
 	{
 		root = new GameObject("scene");
@@ -188,15 +188,26 @@ public class ScreensTests
 		choose.mc = language;
 		start.mcCase = new StartMenuController.Pair[] { first, choose };
 		start.mcs = new MenuController[] { mainMenu, language };
+		text = Text(mainMenu);
+		settingsText = Text(settings);
+		root.SetActiveRecursively(true);
+	}
+
+	// A translated text on a screen: it wakes with the scene, then its screen hides.
+	UITextView Text(MenuController mc)
+	{
 		GameObject label = Node("label");
+		label.transform.parent = mc.uilCurrent.transform;
 		label.AddComponent<TextMesh>();
 		LocalizationProcessor translate = label.AddComponent<LocalizationProcessor>();
 		translate.textProcessor = label.AddComponent<FormaterProcessor>();
 		translate.GetComponent<FormaterProcessor>().textWidth = 20;
-		text = label.AddComponent<UITextView>();
-		text.textProcessor = translate;
-		text.stringID = "num_format";
-		root.SetActiveRecursively(true);
+		UITextView tv = label.AddComponent<UITextView>();
+		tv.textProcessor = translate;
+		tv.stringID = "num_format";
+		mc.uilCurrent.show = true;
+		mc.uilCurrent.show = false;
+		return tv;
 	}
 
 	[Fact]
@@ -397,10 +408,12 @@ public class ScreensTests
 		Assert.True(language.uilCurrent.show);
 		Assert.False(mainMenu.uilCurrent.show);
 		Assert.Equal("num_format ", text.textMesh.text);
+		Assert.Equal("num_format ", settingsText.textMesh.text);
 
 		Tap(language.uibLanguages[1]);
 		Assert.Equal(SystemLanguage.Spanish, Localization.current.language);
 		Assert.Equal("{0:0.#} ", text.textMesh.text);
+		Assert.Equal("{0:0.#} ", settingsText.textMesh.text);
 		Assert.True(mainMenu.uilCurrent.show);
 		Assert.False(signs[0].show);
 		Assert.True(signs[1].show);

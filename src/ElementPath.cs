@@ -27,7 +27,7 @@ public class ElementPath : MonoBehaviour {
     }
 
     private void UpdatePath () {
-        if(path==null||path.Length<2+pathNode.Length) {
+        if(path==null||path.Length!=2+pathNode.Length) {
             path=new Vector3[2+pathNode.Length];
         }
         path[0]=transform.parent.position;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class FacebookAndroidAdapter : Facebook {
     private Dictionary<string,string> pseudonyms=new Dictionary<string,string> {
-        { MethodField.message.ToString(),FacebookAndroid.MethodField.to.ToString() },
+        { MethodField.message.ToString(),MethodField.message.ToString() },
         { MethodField.picture.ToString(),FacebookAndroid.MethodField.picture.ToString() },
         { MethodField.link.ToString(),FacebookAndroid.MethodField.link.ToString() },
         { MethodField.name.ToString(),FacebookAndroid.MethodField.name.ToString() },

@@ -8,6 +8,6 @@ public class Follow : MonoBehaviour {
 	{
 		Vector3 delta = this.target.position - this.transform.position;
 		delta.y = 0;
-		this.transform.Translate(delta);
+		this.transform.position += delta;
 	}
 }

@@ -36,6 +36,7 @@ public class GameCenterAdapter : Leaderboard
 	#region CustomMethods
 	private void OnDestroy()
 	{
+		UnregisterPlayerAuth();
 		UnregisterPlayerAuthForShowLeaderboards();
 		UnregisterPlayerAuthForPostScore();
 		UnregistePostScore();
@@ -60,7 +61,13 @@ public class GameCenterAdapter : Leaderboard
 	public void Auth()
 	{
 		RegisterPlayerAuth();
-		if(hasJob) OnPlayerAuthFailed(BUSY);
+		if(hasJob)
+		{
+			OnPlayerAuthFailed(BUSY);
+			// The pending job goes on.
+			hasJob = true;
+			return;
+		}
 
 		hasJob = true;
 
@@ -82,10 +89,16 @@ public class GameCenterAdapter : Leaderboard
 	{
 		RegisterPlayerAuthForPostScore();
 		
+		if(hasJob)
+		{
+			OnPlayerAuthForPostScoreFailed(BUSY);
+			// The pending job goes on.
+			hasJob = true;
+			return;
+		}
+		
 		this.score = Mathf.FloorToInt(score);
 		this.type = (Type)level;
-		
-		if(hasJob) OnPlayerAuthForPostScoreFailed(BUSY);
 		
 		hasJob = true;
 		
@@ -106,7 +119,13 @@ public class GameCenterAdapter : Leaderboard
 	public override void Show()
 	{
 		RegisterPlayerAuthForShowLeaderboards();
-		if(hasJob) OnPlayerAuthForShowLeaderboardsFail(BUSY);
+		if(hasJob)
+		{
+			OnPlayerAuthForShowLeaderboardsFail(BUSY);
+			// The pending job goes on.
+			hasJob = true;
+			return;
+		}
 		
 		hasJob = true;
 		

@@ -19,6 +19,7 @@ public class RunAwayBehavior : FishBehavior
         eventBehavior = new EventBehavior(CheckBoost);
         eventBehavior.EventHappened += OnEventHappened;
 
+        predator = null;
         if (Population.current != null)
         {
             // The chaser is the predator whose target is this fish; if there are several, the last
@@ -32,8 +33,7 @@ public class RunAwayBehavior : FishBehavior
             }
         }
         
-        // Falls back to the player when no predator is targeting this fish. predator is not reset
-        // between activations.
+        // Falls back to the player when no predator is targeting this fish.
         if(predator == null) {
             predator = Player.current;
         }

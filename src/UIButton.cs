@@ -61,11 +61,14 @@ public class UIButton : UIView, UIEvent
         case TouchPhase.Canceled:
             if (isFocused)
             {
-                // Releasing off the mesh only drops focus and raises no click; the UV stays as the
-                // last move left it.
+                // Releasing off the mesh or a cancelled touch only drops focus and raises no click;
+                // off the mesh the UV stays as the last move left it.
                 if (meshRenderer.bounds.IntersectRay(ray))
                 {
-                    OnClicked();
+                    if (phase == TouchPhase.Ended)
+                    {
+                        OnClicked();
+                    }
                     uv = defaultUVSet;
                 }
                 isFocused = false;

@@ -59,11 +59,14 @@ public class UIButtonNine : UIViewNine, UIEvent
         case TouchPhase.Canceled:
             if (isFocused)
             {
-                // A click needs the release to land over the mesh; releasing elsewhere only clears
-                // focus.
+                // A click needs the release to land over the mesh; releasing elsewhere or a cancelled
+                // touch only clears focus.
                 if (meshRenderer.bounds.IntersectRay(ray))
                 {
-                    OnClicked();
+                    if (phase == TouchPhase.Ended)
+                    {
+                        OnClicked();
+                    }
                     uv = defaultUVSet;
                 }
                 isFocused = false;

@@ -46,6 +46,7 @@ public class UIDictionary : UIElement
             // shown.
             element.show = false;
         }
+        OnStart();
     }
 
     protected virtual void OnAwake()

@@ -58,9 +58,9 @@ public class UIManager : MonoBehaviour
         var main = Camera.main;
         ui.transform.position = main.transform.position;
         ui.transform.parent = main.transform;
-        // XOR toggles bit 8; with a mask that includes layer 8, this removes it, so interface
-        // objects are drawn only by this camera.
-        main.cullingMask = main.cullingMask ^ (1 << 8);
+        // Clearing bit 8 removes layer 8 from the main camera, so interface objects are drawn only
+        // by this camera.
+        main.cullingMask = main.cullingMask & ~(1 << 8);
 
         return ui;
     }
@@ -147,12 +147,15 @@ public class UIManager : MonoBehaviour
     /// <param name="element">Element.</param>
     public void RemoveElement(UIElement element)
     {
-        // Removes only this element's own entry, not its descendants, and nothing if it does not
-        // implement UIEvent.
-        var uie = element as UIEvent;
-        if (uie != null)
+        // Removes the element and all its descendants that implement UIEvent, as AddElement
+        // registered them.
+        foreach (var kvp in element.GetComponentsInChildren<UIElement>(true))
         {
-            elements.Remove(uie);
+            var uie = kvp as UIEvent;
+            if (uie != null)
+            {
+                elements.Remove(uie);
+            }
         }
     }
 
@@ -205,11 +208,12 @@ public class UIManager : MonoBehaviour
         if (id < TOUCHES_COUNT)
         {
             var ray = uiCamera.ScreenPointToRay(point);
-            // A captured finger gets every later phase wherever it is; only Ended frees the slot.
+            // A captured finger gets every later phase wherever it is; Ended or Canceled frees the
+            // slot.
             if (touches[id] != null)
             {
                 touches[id].SetEvent(phase, ray);
-                if (phase == TouchPhase.Ended)
+                if (phase == TouchPhase.Ended || phase == TouchPhase.Canceled)
                 {
                     touches[id] = null;
                 }
@@ -226,7 +230,7 @@ public class UIManager : MonoBehaviour
                         if (uie.SetEvent(phase, ray))
                         {
                             touches[id] = uie;
-                            if (phase == TouchPhase.Ended)
+                            if (phase == TouchPhase.Ended || phase == TouchPhase.Canceled)
                             {
                                 touches[id] = null;
                             }

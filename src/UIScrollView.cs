@@ -42,9 +42,9 @@ public class UIScrollView : UIElement
 
         if (lastTouchPosition == Vector2.zero)
         {
-            // Damping multiplies speed by inhibition times the frame delta. Inhibition 30 on a
-            // 0.02 s frame scales speed by 0.6 each frame.
-            speed *= inhibition * Time.deltaTime;
+            // Damping scales speed by e to the power of minus inhibition times the frame delta, so it
+            // decays alike at any frame rate. Inhibition 30 on a 0.02 s frame scales speed by 0.55.
+            speed *= Mathf.Exp(-inhibition * Time.deltaTime);
         }
         else
         {
@@ -91,11 +91,11 @@ public class UIScrollView : UIElement
             return;
         }
 
-        // Velocity is measured from the position where the touch began, because lastTouchPosition
-        // changes only when a touch begins and ends.
+        // Velocity is measured from the position of the last touch event.
         Vector2 vectorDelta = (vector - lastTouchPosition) / time;
 
         speed = new Vector3(vectorDelta.x, vectorDelta.y);
+        lastTouchPosition = vector;
 
         time = 0.0f;
     }

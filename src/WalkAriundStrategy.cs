@@ -54,9 +54,9 @@ public class WalkAriundStrategy : FishMovementStrategy
         while (true)
         {
             int index = UnityEngine.Random.Range(0, (zones.Length));
-            // Zones that contain the start point are skipped, so any point returned lies in a zone
-            // that does not hold from.
-            if (zones[index].isContain(from))
+            // Zones that contain the start point are skipped while some zone does not hold from;
+            // when every zone holds it, any zone's point is returned.
+            if (zones[index].isContain(from) && !Array.TrueForAll(zones, z => z.isContain(from)))
             {
                 continue;
             }

@@ -38,7 +38,7 @@ public class Water : MonoBehaviour
 		
 		float scale1 = wavetile1 + wavescale1 * Mathf.Sin(wavesizespeed * time);
 		float offset1 = (1f - scale1) / 2f;
-		float scale2 = wavetile2 + wavescale2 * Mathf.Cos(wavesizespeed * time);
+		float scale2 = wavetile2 + wavescale2 * Mathf.Cos(wavesizespeed2 * time);
 		float offset2 = (1f - scale2) / 2f;
 		
 		material.SetTextureScale("_WaterTex", Vector2.one * scale1);

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class FacebookAndroid : MonoBehaviour
 {
-	public enum MethodField { to, picture, link, name, caption, description }
+	public enum MethodField { picture, link, name, caption, description }
 	public enum WritePermission { PUBLISH_ACTIONS, PUBLISH_STREAM }
 	public enum UserReadPermission { user_photos }
 

@@ -71,11 +71,6 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 
-		public void Translate(Vector3 translation)
-		{
-			position += rotation * translation;
-		}
-
 		public void LookAt(Vector3 worldPosition)
 		{
 			rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);

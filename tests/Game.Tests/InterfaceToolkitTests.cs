@@ -39,6 +39,12 @@ public class InterfaceToolkitTests
 		Tap(0, 0);
 		Tap(0.5f, 0);
 		Assert.Equal(new[] { 1, 1 }, clicks);
+		// A touch the system cancels frees its finger for the next touch.
+		ScreensTests.Touch(0, TouchPhase.Began, 0, 0);
+		ScreensTests.Touch(0, TouchPhase.Canceled, 0.5f, 0);
+		front.disable = false;
+		Tap(0, 0);
+		Assert.Equal(new[] { 1, 2 }, clicks);
 	}
 
 	[Fact]
@@ -111,14 +117,20 @@ public class InterfaceToolkitTests
 		s.uitpScroller = pad;
 		s.uivScrolable = content;
 		s.speedMultiplier = 1;
-		s.inhibition = 25;
+		s.inhibition = 30;
 		go.active = true;
 		ScreensTests.Touch(0, TouchPhase.Began, 0.1f, 0.1f);
 		ScreensTests.Touch(0, TouchPhase.Moved, 0.3f, 0.1f);
-		ScreensTests.Touch(0, TouchPhase.Ended, 0.3f, 0.1f);
-		for (int i = 0; i < 30; i++) StandIn.Step(0.02f);
+		ScreensTests.Touch(0, TouchPhase.Stationary, 0.3f, 0.1f);
+		Vector3 held = content.transform.localPosition;
+		ScreensTests.Touch(0, TouchPhase.Stationary, 0.3f, 0.1f);
+		Assert.Equal(held, content.transform.localPosition);
+		ScreensTests.Touch(0, TouchPhase.Moved, 0.5f, 0.1f);
+		ScreensTests.Touch(0, TouchPhase.Ended, 0.5f, 0.1f);
+		// Released at 20 frames a second, it still slows down.
+		for (int i = 0; i < 30; i++) StandIn.Step(0.05f);
 		Vector3 rest = content.transform.localPosition;
-		StandIn.Step(0.02f);
+		StandIn.Step(0.05f);
 		Assert.Equal(rest, content.transform.localPosition);
 		Assert.InRange(rest.x, 0.1f, 2.9f);
 		Assert.Equal(0f, rest.y);
@@ -195,18 +207,23 @@ public class InterfaceToolkitTests
 	public void LayerRegistersAndRemovesElementsWithTheManager()
 	{
 		UILayer layer = UIElement.Create<UILayer>();
-		UIButton b = UIElement.Create<UIButton>();
+		UIButton b = UIElement.Create<UIButton>(), inner = UIElement.Create<UIButton>();
 		b.deapth = 0;
+		b.AddElement(inner);
+		inner.position = new Vector3(0.5f, 0, 1);
 		List<UIElement> added = new List<UIElement>();
 		layer.OnElementAdded += delegate(UIElement e) { added.Add(e); };
 		int clicks = 0;
 		b.onClicked += delegate { clicks++; };
+		inner.onClicked += delegate { clicks++; };
 		Tap(0, 0);
 		layer.AddElement(b);
 		Tap(0, 0);
+		Tap(0.5f, 0);
 		layer.RemoveElement(b);
 		Tap(0, 0);
-		Assert.Equal(1, clicks);
+		Tap(0.5f, 0);
+		Assert.Equal(2, clicks);
 		Assert.Same(b, added[0]);
 	}
 }

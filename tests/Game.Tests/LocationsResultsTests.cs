@@ -23,6 +23,7 @@ public class LocationsResultsTests : IDisposable
 		OpenFeint.isOnline = true;
 		OpenFeint.scores.Clear();
 		FacebookIOS.posts.Clear();
+		FacebookAndroid.posts.Clear();
 		GameCenterBinding.scores.Clear();
 		GameCenterBinding.shown.Clear();
 		// The scene's Constants: language file, Lagoon unlocked, ad and board parameters per edition.
@@ -345,6 +346,14 @@ public class LocationsResultsTests : IDisposable
 	}
 
 	[Fact]
+	public void OnAndroidTheResultIsPostedAsTheMessage()
+	{
+		StandIn.platform = RuntimePlatform.Android;
+		Creatable.Create<FacebookPublisher>().PostResult(new Statistic.Result(1, 13, Level.Type.Lagoon));
+		Assert.Equal("caught 1 fish, 13 kg in Lagoon", FacebookAndroid.posts[0]["message"]);
+	}
+
+	[Fact]
 	public void Job13_SyncPostsEachKeptResultDropsItAndShowsTheBoard()
 	{
 		LocalPublisher local = Creatable.Create<LocalPublisher>();
@@ -478,6 +487,31 @@ public class LocationsResultsTests : IDisposable
 		ScreensTests.Tap(lagoon);
 		Assert.Equal(Level.Type.Lagoon, Level.current.type);
 		Assert.False(admob.show);
+	}
+
+	[Fact]
+	public void ABoardJobAskedWhileOneIsPendingFailsAndLeavesThePendingOneAlone()
+	{
+		GameCenterAdapter board = Creatable.Create<GameCenterAdapter>();
+		List<string> told = new List<string>();
+		board.onPostFailed += delegate { told.Add("post failed"); };
+		board.onLeaderboardsShowFailed += delegate { told.Add("show failed"); };
+		board.onPosteSuccess += delegate { told.Add("posted"); };
+		bool asked = false;
+		// Asked while the first post is being reported.
+		Action<string> again = delegate
+		{
+			if (asked) return;
+			asked = true;
+			board.Post(Level.Type.Dino, 5);
+			board.Show();
+		};
+		GameCenterManager.reportScoreFinished += again;
+		board.Post(Level.Type.Lagoon, 12);
+		GameCenterManager.reportScoreFinished -= again;
+		Assert.Equal(new[] { new KeyValuePair<string, long>("lagoon", 12) }, GameCenterBinding.scores);
+		Assert.Empty(GameCenterBinding.shown);
+		Assert.Equal(new[] { "post failed", "show failed", "posted" }, told);
 	}
 
 	[Fact]

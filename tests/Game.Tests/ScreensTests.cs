@@ -552,11 +552,13 @@ public class ScreensTests
 		away.transform.parent = home.transform;
 		home.pathNode = away.pathNode = new GameObject[0];
 		away.transform.position = new Vector3(3, 0, 10);
+		away.path = new Vector3[4];
 		GODriver driver = Node("driver").AddComponent<GODriver>();
 		driver.target = Node("camera").transform;
 		driver.node = home;
 		Activate();
 		driver.target.position = new Vector3(0, 2, 0);
+		Assert.Equal(2, away.path.Length);
 
 		driver.MoveToPoint(away, 0.5f);
 		Wait(1f);

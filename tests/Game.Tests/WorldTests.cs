@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -340,6 +341,7 @@ public class WorldTests
 		Follow follow = Make<Follow>("Follower", Vector3.up);
 		follow.target = new GameObject("Target").transform;
 		follow.target.position = new Vector3(3, 7, 4);
+		follow.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Camera view = new GameObject("View").AddComponent<Camera>();
 		FreeCamera free = Make<FreeCamera>("FreeCamera", Vector3.zero);
 		LogoScene.Serialize(free, "cameras", new Camera[] { view });
@@ -355,7 +357,7 @@ public class WorldTests
 		StandIn.Step(0.5f);
 
 		Assert.Equal(20 + 2 * Mathf.Sin(0.2f), sea.GetTextureScale("_WaterTex").x, 3);
-		Assert.Equal((1 - 40 - 4 * Mathf.Cos(0.2f)) / 2, sea.GetTextureOffset("_WaterTex2").y, 3);
+		Assert.Equal((1 - 40 - 4 * Mathf.Cos(0.4f)) / 2, sea.GetTextureOffset("_WaterTex2").y, 3);
 		// Half way from the camera (y -10) to the sun (y 10) lies the plane (10 x 10) at y 0.
 		Assert.Equal(-1f, deep.GetTextureOffset("_LightTex").x, 4);
 		Assert.Equal(0.5f, deep.GetTextureOffset("_LightTex").y, 4);
@@ -513,6 +515,46 @@ public class WorldTests
 
 		Assert.False(flee.isActive);
 		Assert.True(after.isActive);
+	}
+
+	[Fact]
+	public void RunAway_ASecondFlightWithNoPredatorOnTheFishFleesTheDiver()
+	{
+		BuildMap(2);
+		Prey prey = Fish<Prey>(Vector3.zero, 0);
+		RunAwayBehavior flee = Node<RunAwayBehavior>(prey, null);
+		WaitBehavior pause = Node<WaitBehavior>(prey, null);
+		pause.delay = 0.2f;
+		flee.nextBehaviors = new FishBehavior[] { pause };
+		pause.nextBehaviors = new FishBehavior[] { flee };
+		First(prey, flee);
+		Predator predator = Fish<Predator>(new Vector3(0, 0, 10), 0);
+		Player diver = Diver(new Vector3(0, 0, 500));
+		On(prey, predator, diver);
+		predator.Attack(prey);
+		Run(0.2f);
+		predator.LoseTarget();
+		predator.transform.position = new Vector3(0, 0, 100);
+		Run(0.1f);
+		Assert.True(pause.isActive);
+		pause.delay = 1000;
+		predator.transform.position = new Vector3(0, 0, 10);
+
+		Run(0.3f);
+
+		Assert.False(flee.isActive);
+		Assert.True(pause.isActive);
+	}
+
+	[Fact]
+	public void Walk_AFishInAMapOfOneZoneRoamsWithinIt()
+	{
+		BuildMap(1);
+		Prey fish = Fish<Prey>(new Vector3(0, 0, 5), 5);
+		First(fish);
+
+		Assert.True(Task.Run(delegate { On(fish); Run(0.1f); }).Wait(5000));
+		Assert.True(fish.rallyPointObj.position.magnitude < 30);
 	}
 
 	[Fact]

@@ -51,12 +51,13 @@ public class WalkAriundStrategy : FishMovementStrategy
     public static Vector3 RamdomPointOnMap(Vector3 from)
     {
         Zone[] zones = Map.Zones();
+        bool everyZoneHoldsFrom = Array.TrueForAll(zones, z => z.isContain(from));
         while (true)
         {
             int index = UnityEngine.Random.Range(0, (zones.Length));
             // Zones that contain the start point are skipped while some zone does not hold from;
             // when every zone holds it, any zone's point is returned.
-            if (zones[index].isContain(from) && !Array.TrueForAll(zones, z => z.isContain(from)))
+            if (zones[index].isContain(from) && !everyZoneHoldsFrom)
             {
                 continue;
             }

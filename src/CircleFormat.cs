@@ -32,7 +32,7 @@ public class CircleFormat : MonoBehaviour
         {
             System.Array.Reverse(chars);
         }
-        float afAngle = angle;
+        float runningAngle = angle;
         float prevAngle = 0;
         foreach (char ch in chars)
         {
@@ -46,13 +46,13 @@ public class CircleFormat : MonoBehaviour
             {
                 ui.transform.Rotate(Vector3.forward, 180.0f);
             }
-            afAngle += prevAngle;
+            runningAngle += prevAngle;
             // Half a glyph's width takes up atan(halfWidth / radius) degrees of the circle. Adding
             // the previous glyph's half-angle and then this one's spaces neighbouring centres by
             // their combined half-widths. Width 2 at radius 10 gives about 5.7 degrees per half.
             prevAngle = Mathf.Atan(ui.size.x / 2f / radius) / Mathf.PI * 180f;
-            afAngle += prevAngle;
-            ui.transform.RotateAround(transform.position, -transform.forward, afAngle);
+            runningAngle += prevAngle;
+            ui.transform.RotateAround(transform.position, -transform.forward, runningAngle);
         }
     }
 }

@@ -19,54 +19,54 @@ public class FormaterProcessor : TextProcessor
         return FormatText(text, Mathf.FloorToInt(textWidth / uitv.textMesh.characterSize));
     }
 
-    private string FormatText(string text, int maxLetersWidth)
+    private string FormatText(string text, int maxLettersWidth)
     {
-        int letersWidth = 0;
+        int lettersWidth = 0;
         string result = string.Empty;
 
         List<string> words = new List<string>(text.Split(' '));
-        for(int wordWeight = 0; wordWeight < words.Count; ++wordWeight)
+        for(int wordIndex = 0; wordIndex < words.Count; ++wordIndex)
         {
             // A word that begins with a line break starts a new line, so the column count
             // restarts.
-            if (words[wordWeight].IndexOf('\n') == 0)
+            if (words[wordIndex].IndexOf('\n') == 0)
             {
-                letersWidth = 0;
+                lettersWidth = 0;
             }
 
-            if (words[wordWeight].IndexOf('\n') > 0)
+            if (words[wordIndex].IndexOf('\n') > 0)
             {
                 // The part from the line break onward becomes the next word, so when its turn
                 // comes it starts with the break and resets the count.
-                string word = words[wordWeight].Substring(words[wordWeight].IndexOf('\n'));
-                if (wordWeight != words.Count - 1)
-                    words.Insert(wordWeight + 1, word);
+                string word = words[wordIndex].Substring(words[wordIndex].IndexOf('\n'));
+                if (wordIndex != words.Count - 1)
+                    words.Insert(wordIndex + 1, word);
                 else
                     words.Add(word);
-                words[wordWeight] = words[wordWeight].Remove(words[wordWeight].IndexOf('\n'));
+                words[wordIndex] = words[wordIndex].Remove(words[wordIndex].IndexOf('\n'));
             }
-            if (letersWidth + words[wordWeight].Length > maxLetersWidth)
+            if (lettersWidth + words[wordIndex].Length > maxLettersWidth)
             {
                 // The first word never gets a break in front of it, even when it alone would
                 // overflow.
-                if (wordWeight != 0)
+                if (wordIndex != 0)
                 {
                     result += "\n";
-                    letersWidth = 0;
+                    lettersWidth = 0;
                 }
             }
-            if (words[wordWeight].Length > maxLetersWidth)
+            if (words[wordIndex].Length > maxLettersWidth)
             {
-                string word = words[wordWeight].Substring(maxLetersWidth - letersWidth);
-                if (wordWeight != words.Count - 1)
-                    words.Insert(wordWeight + 1, word);
+                string word = words[wordIndex].Substring(maxLettersWidth - lettersWidth);
+                if (wordIndex != words.Count - 1)
+                    words.Insert(wordIndex + 1, word);
                 else
                     words.Add(word);
-                words[wordWeight] = words[wordWeight].Remove(maxLetersWidth - letersWidth);
+                words[wordIndex] = words[wordIndex].Remove(maxLettersWidth - lettersWidth);
             }
-            result += words[wordWeight] + " ";
+            result += words[wordIndex] + " ";
             // Each word counts one extra column for its trailing space.
-            letersWidth += words[wordWeight].Length + 1;
+            lettersWidth += words[wordIndex].Length + 1;
         }
 
         return result;

@@ -39,7 +39,7 @@ public class GameCenterAdapter : Leaderboard
 		UnregisterPlayerAuth();
 		UnregisterPlayerAuthForShowLeaderboards();
 		UnregisterPlayerAuthForPostScore();
-		UnregistePostScore();
+		UnregisterPostScore();
 	}
 	
 	protected override void OnCreate()
@@ -176,7 +176,7 @@ public class GameCenterAdapter : Leaderboard
 	}		
 	#endregion
 	
-	#region PoastLeaderboards
+	#region ShowLeaderboards
 	private void RegisterPlayerAuthForShowLeaderboards()
 	{
 		GameCenterManager.playerAuthenticated += OnPlayerAuthForShowLeaderboardsSuccess;
@@ -228,7 +228,7 @@ public class GameCenterAdapter : Leaderboard
 		GameCenterManager.reportScoreFinished += OnPostScoreSuccess;
 	}
 	
-	private void UnregistePostScore()
+	private void UnregisterPostScore()
 	{
 		GameCenterManager.reportScoreFailed -= OnPostScoreFailed;
 		GameCenterManager.reportScoreFinished -= OnPostScoreSuccess;
@@ -256,7 +256,7 @@ public class GameCenterAdapter : Leaderboard
 		Debug.Log(message);
 		hasJob = false;
 	
-		UnregistePostScore();
+		UnregisterPostScore();
 		NotifyPosteSuccess();
 	}
 	
@@ -265,7 +265,7 @@ public class GameCenterAdapter : Leaderboard
 		Debug.Log(error);
 		hasJob = false;
 		
-		UnregistePostScore();
+		UnregisterPostScore();
 		NotifyPostFailed();		
 	}
 	

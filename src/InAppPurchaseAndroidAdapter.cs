@@ -36,9 +36,9 @@ public class InAppPurchaseAndroidAdapter : InAppPurchase {
         supported=true;
     }
 
-    private void OnBillingUnSupported (InAppPurchaseAndroid iap,InAppPurchaseAndroid.ResponseCode respomse) {
+    private void OnBillingUnSupported (InAppPurchaseAndroid iap,InAppPurchaseAndroid.ResponseCode response) {
         supported=false;
-        Debug.Log(respomse);
+        Debug.Log(response);
     }
 
     private void OnSuccessPurchase (InAppPurchaseAndroid iap,string itemName) {

@@ -97,10 +97,10 @@ public class ItemStore : MonoBehaviour, Storage {
 
 	private void AddBoughtItem(Item.ItemType item)
 	{
-		IList<Item.ItemType> buyanled = GetBoughtItems();
-		foreach (Item.ItemType current in buyanled) if (item == current) return;
-		buyanled.Add(item);
-		WriteBoughtItems(buyanled);
+		IList<Item.ItemType> boughtItems = GetBoughtItems();
+		foreach (Item.ItemType current in boughtItems) if (item == current) return;
+		boughtItems.Add(item);
+		WriteBoughtItems(boughtItems);
 	}
 
 	public IList<Item.ItemType> GetInventoryItems()

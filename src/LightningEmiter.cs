@@ -30,7 +30,7 @@ public class LightningEmiter : MonoBehaviour {
         Timer deltaTimer = Timer.Create<DummyTimer>(this.gameObject);
         deltaTimer.SetTime(delta);
         // Refreshes the particle positions once, delta seconds after start.
-        deltaTimer.OnTimeIsUp += (Timer) => UpdateLighting();
+        deltaTimer.OnTimeIsUp += (Timer timer) => UpdateLighting();
     }
 
 

@@ -11,7 +11,7 @@ public class LookingForAllFish : FishBehavior {
 	Fish owner;
 	CheckBehavior<IDamageable> capBehavior;
 
-	IDamageable sowFish = null;
+	IDamageable seenFish = null;
 	
 	protected override void OnActive(Fish source) {
 		owner = source;
@@ -31,7 +31,7 @@ public class LookingForAllFish : FishBehavior {
 	}
 
 	void OnSaw (IDamageable fish) {
-        sowFish = fish;
+        seenFish = fish;
 		Finish(owner);
 	}
 	
@@ -42,6 +42,6 @@ public class LookingForAllFish : FishBehavior {
 	}
 
 	public override void OnPostAction() {
-		if(postAction != null) postAction.Action(owner, sowFish);
+		if(postAction != null) postAction.Action(owner, seenFish);
 	}
 }

@@ -13,7 +13,7 @@ public class LookingForPredators : FishBehavior {
 	
 	protected override void OnActive(Fish source) {
 		owner = source;
-		capBehavior = new CheckAround<IPredator>(owner, GetPredatoes);
+		capBehavior = new CheckAround<IPredator>(owner, GetPredators);
 		capBehavior.Saw += OnSaw;
 		
 		if(preAction != null) preAction.Action(owner);
@@ -24,7 +24,7 @@ public class LookingForPredators : FishBehavior {
 	/// <summary>
 	/// An empty array is returned when there is no current population.
 	/// </summary>
-	IList<IPredator> GetPredatoes() {
+	IList<IPredator> GetPredators() {
 	    return Population.current != null ? Population.current.predators : new IPredator[0];
 	}
 

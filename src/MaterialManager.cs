@@ -47,10 +47,10 @@ public class MaterialManager : MonoBehaviour
             var sharedID = sharedMat.GetInstanceID();
             // Example: three renderers share one material. The first creates a copy through
             // Renderer.material, and the other two are given that same copy.
-            var findedmaterial = GetByID(pairs, sharedID);
-            if (findedmaterial != null)
+            var foundMaterial = GetByID(pairs, sharedID);
+            if (foundMaterial != null)
             {
-                r.material = findedmaterial;
+                r.material = foundMaterial;
                 continue;
             }
             pairs.Add(new Pair(sharedID, r.material));

@@ -18,13 +18,13 @@ public class MoveDecorator : Decorator
 	
 	public float delay = 0.25f;
 	
-	Dictionary<MenuController, ElementPath> dictinary = new Dictionary<MenuController, ElementPath>();
+	Dictionary<MenuController, ElementPath> dictionary = new Dictionary<MenuController, ElementPath>();
 
 	void Awake()
 	{
 		foreach(var d in pathes)
 		{
-			dictinary.Add(d.mc, d.ePath);
+			dictionary.Add(d.mc, d.ePath);
 		}
 	}
 	
@@ -32,7 +32,7 @@ public class MoveDecorator : Decorator
 	{
 		RegisterMove(goDrimer);
 		mcCurrent = mc;
-		goDrimer.MoveToPoint(dictinary[mcCurrent.delegateController], delay);
+		goDrimer.MoveToPoint(dictionary[mcCurrent.delegateController], delay);
 	}
 
 	void DelegateControl(GODriver driver)

@@ -48,7 +48,7 @@ public class PostingController : MenuController
 	{
 		if(!process)
 		{
-			uibOk.onClicked += OnButtonsCliced;
+			uibOk.onClicked += OnButtonClicked;
 		}
 		
 		uibOk.disable = uivWait.show = process;
@@ -57,7 +57,7 @@ public class PostingController : MenuController
 	
 	protected override void UnRegisterButtons()
 	{
-		uibOk.onClicked -= OnButtonsCliced;
+		uibOk.onClicked -= OnButtonClicked;
 	}
 	
 	void OnTimerTick(Timer t, float deltaTime)
@@ -65,7 +65,7 @@ public class PostingController : MenuController
 		uivWait.transform.Rotate(Vector3.back * speed * deltaTime);
 	}
 	
-	void OnButtonsCliced(UIButton b)
+	void OnButtonClicked(UIButton b)
 	{
 		SoundManager.playOnce(SoundManager.Clip.Click);
 		DelegateControl(mcNext);

@@ -8,12 +8,12 @@ using UnityEngine;
 public class ScarryBehaviorAction : TransitionBehaviorAction {
     public override void Action(Fish source, params object[] args)
     {
-        Prey predator = source as Prey;
-        IPredator pred = args [0] as IPredator;
+        Prey prey = source as Prey;
+        IPredator predator = args [0] as IPredator;
 
         source.moveStrategy.Stop();
-        source.moveStrategy = new RunAwayStrategy(predator.rallyPointObj, pred.go.transform, predator.distance);
+        source.moveStrategy = new RunAwayStrategy(prey.rallyPointObj, predator.go.transform, prey.distance);
 
-        predator.Boost();
+        prey.Boost();
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class ShowVidioOnLoad : MonoBehaviour {
 
 	public float time = 27f;
-	private string vidioName = "Scene_Final.mp4";
+	private string videoName = "Scene_Final.mp4";
 	private bool mute;
 
 	private void Awake()
@@ -11,7 +11,7 @@ public class ShowVidioOnLoad : MonoBehaviour {
 		mute = Game.current.mute;
 		if (Level.current.param != Level.Param.Resume)
 		{
-			Handheld.PlayFullScreenMovie (vidioName, Color.black, FullScreenMovieControlMode.Hidden, FullScreenMovieScalingMode.AspectFill);
+			Handheld.PlayFullScreenMovie (videoName, Color.black, FullScreenMovieControlMode.Hidden, FullScreenMovieScalingMode.AspectFill);
 			Game.current.mute = true;
 			ClockTimer timer = Timer.Create<ClockTimer>(gameObject);
 			timer.SetTime(time);

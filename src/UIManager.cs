@@ -125,11 +125,11 @@ public class UIManager : MonoBehaviour
         if (Application.isPlaying)
         {
             var itemsToAdd = element.GetComponentsInChildren<UIElement>(true);
-            foreach (var kvp in itemsToAdd)
+            foreach (var child in itemsToAdd)
             {
-                if (kvp is UIEvent)
+                if (child is UIEvent)
                 {
-                    elements.Add(kvp as UIEvent, kvp.deapth);
+                    elements.Add(child as UIEvent, child.deapth);
                 }
             }
         }
@@ -149,9 +149,9 @@ public class UIManager : MonoBehaviour
     {
         // Removes the element and all its descendants that implement UIEvent, as AddElement
         // registered them.
-        foreach (var kvp in element.GetComponentsInChildren<UIElement>(true))
+        foreach (var child in element.GetComponentsInChildren<UIElement>(true))
         {
-            var uie = kvp as UIEvent;
+            var uie = child as UIEvent;
             if (uie != null)
             {
                 elements.Remove(uie);
@@ -167,11 +167,11 @@ public class UIManager : MonoBehaviour
         elements = new Sorter<UIEvent, int, List<UIEvent>>();
 
         var itemsToAdd = gameObject.GetComponentsInChildren<UIElement>();
-        foreach (var kvp in itemsToAdd)
+        foreach (var child in itemsToAdd)
         {
-            if (kvp is UIEvent)
+            if (child is UIEvent)
             {
-                elements.Add(kvp as UIEvent, kvp.deapth);
+                elements.Add(child as UIEvent, child.deapth);
             }
         }
     }

@@ -13,7 +13,7 @@ public class WaitForSmbInCollider : FishBehavior {
     Fish owner;	
 	CheckBehavior<IDamageable> capBehavior;
 
-	IDamageable sowFish = null;
+	IDamageable seenFish = null;
 
 	protected override void OnActive(Fish source) {
 		owner = source;	
@@ -30,7 +30,7 @@ public class WaitForSmbInCollider : FishBehavior {
 	}
 
 	void OnSaw (IDamageable fish) {
-        sowFish = fish;
+        seenFish = fish;
 		Finish(owner);
 	}
 	
@@ -43,6 +43,6 @@ public class WaitForSmbInCollider : FishBehavior {
 	public override void OnPostAction() {
 		// The post action runs with chance p, 0.5 by default; the next behaviours are activated
 		// either way.
-		if(postAction != null && Random.value < p) postAction.Action(owner, sowFish);
+		if(postAction != null && Random.value < p) postAction.Action(owner, seenFish);
 	}
 }

@@ -5,7 +5,7 @@ public class Zone : AObject {
 
 	public Color color;
 	public float radius;
-	private float zoneRadius;
+	private float squaredRadius;
 	private Gate[] zoneGates = new Gate[0];
 	
 	public Gate[] gates { get { return this.zoneGates; } }
@@ -14,7 +14,7 @@ public class Zone : AObject {
 
 	protected override void onAwake()
 	{
-		this.zoneRadius = this.radius * this.radius;
+		this.squaredRadius = this.radius * this.radius;
 	}
 
 	void OnDrawGizmosSelected()
@@ -32,7 +32,7 @@ public class Zone : AObject {
 	
 	public bool isContain(Vector3 point)
 	{
-		return (this.position - point).sqrMagnitude < this.zoneRadius;
+		return (this.position - point).sqrMagnitude < this.squaredRadius;
 	}
 
 	public Gate getAnotherGate(Gate arg)

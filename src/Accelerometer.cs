@@ -6,7 +6,7 @@ public static class Accelerometer
 	public static void updateDefaultPosition()
 	{
 		Vector3 a = Input.acceleration;
-		PlayerPrefs.SetString(Constants.ACCELEROMETER, a.x + Constants.seporator + a.y + Constants.seporator + a.z);
+		PlayerPrefs.SetString(Constants.ACCELEROMETER, a.x + Constants.separator + a.y + Constants.separator + a.z);
 	}
 	
 	public static Vector3 defaultPosition
@@ -16,7 +16,7 @@ public static class Accelerometer
 			if(!PlayerPrefs.HasKey(Constants.ACCELEROMETER))
 				return Constants.current.defaultAccelerometerPosition;
 			
-			string[] v = PlayerPrefs.GetString(Constants.ACCELEROMETER).Split(Constants.seporator[0]);
+			string[] v = PlayerPrefs.GetString(Constants.ACCELEROMETER).Split(Constants.separator[0]);
 			return new Vector3(float.Parse(v[0]), float.Parse(v[1]), float.Parse(v[2]));
 		}
 	}

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 public class Constants : MonoBehaviour
 {
 	#region  ParamsNames
-	public const string seporator = ":";
-	public const string subSeporator = ";";
+	public const string separator = ":";
+	public const string subSeparator = ";";
 
     public const string PARAM = "Param";		
 	public const string RESUME = "Resaume0";
@@ -163,7 +163,7 @@ public class Constants : MonoBehaviour
 			return string.Format(moreGameIOSURLFormat, developer);
 		}
 	}
-	public string moreGameANdroidURL
+	public string moreGameAndroidURL
 	{
 		get
 		{
@@ -209,7 +209,7 @@ public class Constants : MonoBehaviour
 	}
 	
 	[SerializeField] private int proBonusMonyValue = 30000;
-	public int proBonusMony
+	public int proBonusMoney
 	{
 		get
 		{
@@ -258,7 +258,7 @@ public class Constants : MonoBehaviour
 	}
 	
 	[SerializeField] private SystemLanguagePairString[] languageResurceFilesValues = new SystemLanguagePairString[0];
-	public SystemLanguagePairString[] languageResurceFiles
+	public SystemLanguagePairString[] languageResourceFiles
 	{
 		get
 		{
@@ -285,7 +285,7 @@ public class Constants : MonoBehaviour
 	}	
 	
 	[SerializeField] private RuntimeAppInfoPairQuality[] qualityValues = new RuntimeAppInfoPairQuality[0];
-	public RuntimeAppInfoPairQuality[] qualityes
+	public RuntimeAppInfoPairQuality[] qualities
 	{
 		get
 		{

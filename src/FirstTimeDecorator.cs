@@ -16,6 +16,6 @@ public class FirstTimeDecorator : Decorator
 		isFirstTime = false;
 		Accelerometer.updateDefaultPosition();
 		if(!RuntimeAppInfo.current.isFree)
-			Burse.current.AddSomeMoney(Constants.current.proBonusMony);
+			Burse.current.AddSomeMoney(Constants.current.proBonusMoney);
 	}
 }

@@ -17,12 +17,12 @@ public class FlashLight : Item {
 
 	protected override void Register()
 	{		
-		flashLight.ConfimFlashLight(true);
+		flashLight.ConfirmFlashLight(true);
 	}
 	
 	protected override void Unregister()
 	{		
-		flashLight.ConfimFlashLight(false);
+		flashLight.ConfirmFlashLight(false);
 	}
 
 	public override string description

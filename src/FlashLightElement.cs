@@ -3,7 +3,7 @@ using UnityEngine;
 // The diver's lamp: its object is lit while the flashlight is worn.
 public class FlashLightElement : MonoBehaviour
 {
-	public void ConfimFlashLight(bool on)
+	public void ConfirmFlashLight(bool on)
 	{
 		gameObject.SetActiveRecursively(on);
 	}

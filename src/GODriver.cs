@@ -13,7 +13,7 @@ public class GODriver : MonoBehaviour {
             return node.transform;
         }
     }
-    public event Action<GODriver> MoveStoped;
+    public event Action<GODriver> MoveStopped;
 
 	
     private void Awake () {
@@ -42,8 +42,8 @@ public class GODriver : MonoBehaviour {
                 target.position=move.PathInterpolation(1);
                 target.forward=rot.PathInterpolation(1);
                 node=nextNode;
-                if(MoveStoped!=null) {
-                    MoveStoped(this);
+                if(MoveStopped!=null) {
+                    MoveStopped(this);
                 }
                 t.Stop();
             };

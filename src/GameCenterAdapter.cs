@@ -257,7 +257,7 @@ public class GameCenterAdapter : Leaderboard
 		hasJob = false;
 	
 		UnregisterPostScore();
-		NotifyPosteSuccess();
+		NotifyPostSuccess();
 	}
 	
 	private void OnPostScoreFailed(string error)

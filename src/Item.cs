@@ -18,7 +18,7 @@ public abstract class Item : AObject, IBuyable {
 		return string.Empty;
 	}
 	
-	public void ConfimProperties()
+	public void ConfirmProperties()
 	{
 		if (use) return;
 		use = true;

@@ -24,7 +24,7 @@ public class ItemStore : MonoBehaviour, Storage {
 
 	private void Start()
 	{
-		foreach (Item item in items.Values) item.ConfimProperties();
+		foreach (Item item in items.Values) item.ConfirmProperties();
 	}
 
 	private void OnDestroy()
@@ -36,7 +36,7 @@ public class ItemStore : MonoBehaviour, Storage {
 	{
 		AddItem(item);
 		AddBoughtItem(item.type);
-		item.ConfimProperties();
+		item.ConfirmProperties();
 	}
 
 	private void AddItem(Item item)

@@ -1,7 +1,7 @@
 public abstract class Leaderboard : Creatable
 {
 	#region Events
-	public event System.Action<Leaderboard> onPosteSuccess;
+	public event System.Action<Leaderboard> onPostSuccess;
 	public event System.Action<Leaderboard> onPostFailed;
 	public event System.Action<Leaderboard> onLeaderboardsShowFailed;    
 	public event System.Action<Leaderboard> onLeaderboardsShowSuccess;
@@ -21,11 +21,11 @@ public abstract class Leaderboard : Creatable
 		}
 	}
 
-	protected void NotifyPosteSuccess()
+	protected void NotifyPostSuccess()
 	{
-		if(onPosteSuccess != null)
+		if(onPostSuccess != null)
 		{
-			onPosteSuccess(this);
+			onPostSuccess(this);
 		}
 	}
 	

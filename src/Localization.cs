@@ -54,14 +54,14 @@ public class Localization : MonoBehaviour
 	void Load()
 	{
 		strings = new Dictionary<string, string>();
-		string file = Constants.GetDataFromPairArray(Constants.current.languageResurceFiles, language);
+		string file = Constants.GetDataFromPairArray(Constants.current.languageResourceFiles, language);
 		TextAsset asset = file == null ? null : Resources.Load(file) as TextAsset;
 		if(asset == null)
 			return;
 		
 		foreach(string line in asset.text.Split('\n'))
 		{
-			int i = line.IndexOf(Constants.seporator);
+			int i = line.IndexOf(Constants.separator);
 			if(i > 0)
 				strings[line.Substring(0, i)] = line.Substring(i + 1).TrimEnd('\r');
 		}

@@ -45,7 +45,7 @@ public class MainMenuController : MenuController
 			DelegateControl(mcChoosing.mcLoading);
 		}
 		else if(RuntimeAppInfo.current.platform == RuntimePlatform.Android)
-			Application.OpenURL(Constants.current.moreGameANdroidURL);
+			Application.OpenURL(Constants.current.moreGameAndroidURL);
 		else
 			Application.OpenURL(Constants.current.moreGameIOSURL);
 	}

@@ -33,7 +33,7 @@ public class MedKit : Item {
 		if (isVisible) goTransform.Rotate(Vector3.up * alpha * deltaTime);
 		if (!isPlayerNear) return;
 		SoundManager.playOnce(SoundManager.Clip.Health);
-		ConfimProperties();
+		ConfirmProperties();
 		destroy();
 	}	
 	

@@ -42,13 +42,13 @@ public class MoveDecorator : Decorator
 	
 	void RegisterMove(GODriver driver)
 	{
-		driver.MoveStoped += DelegateControl;
-		driver.MoveStoped += UnregisterMove;
+		driver.MoveStopped += DelegateControl;
+		driver.MoveStopped += UnregisterMove;
 	}
 	
 	void UnregisterMove(GODriver driver)
 	{
-		driver.MoveStoped -= DelegateControl;
-		driver.MoveStoped -= UnregisterMove;
+		driver.MoveStopped -= DelegateControl;
+		driver.MoveStopped -= UnregisterMove;
 	}
 }

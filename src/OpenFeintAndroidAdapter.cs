@@ -31,7 +31,7 @@ public class OpenFeintAndroidAdapter : Leaderboard
 			Constants.current.openFeintHighScoresLeaderboard,
 			true);
 
-		NotifyPosteSuccess();       
+		NotifyPostSuccess();       
 	}
 	
 	public override void Show()

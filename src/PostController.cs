@@ -29,7 +29,7 @@ public class PostController : MenuController
 		
 		uitvTotalWeight.text = string.Format(Constants.current.numFormat, Statistic.current.weight);
 		uitvFacebookResult.text = string.Format(Localization.current.Translate(facebookText), Statistic.current.FBCalcScore());
-		uitvGameCenterResult.text = string.Format(Localization.current.Translate(gameCenterTect), Statistic.current.CalckScore());
+		uitvGameCenterResult.text = string.Format(Localization.current.Translate(gameCenterTect), Statistic.current.CalcScore());
 		uitvFishBucks.text = string.Format(Constants.current.numFormat, Burse.current.ShowMoney());
 	}
 	
@@ -55,7 +55,7 @@ public class PostController : MenuController
 		{
 			Creatable.Create<LocalPublisher>().PostResult(Statistic.current.result);
 			PrepareToNextLevel();
-			Burse.current.AddSomeMoney(Statistic.current.CalckScore());
+			Burse.current.AddSomeMoney(Statistic.current.CalcScore());
 			DelegateControl(mcChoosing);
 		}
 	}

@@ -17,12 +17,12 @@ public class Radar : Item {
 
 	protected override void Register()
 	{		
-		radar.ConfimRadar(true);
+		radar.ConfirmRadar(true);
 	}
 	
 	protected override void Unregister()
 	{		
-		radar.ConfimRadar(false);
+		radar.ConfirmRadar(false);
 	}
 
 	public override string description

@@ -11,7 +11,7 @@ public class RadarElement : MonoBehaviour
 
 	List<GameObject> marks = new List<GameObject>();
 
-	public void ConfimRadar(bool on)
+	public void ConfirmRadar(bool on)
 	{
 		gameObject.SetActiveRecursively(on);
 	}

@@ -38,7 +38,7 @@ public class ScreenInfo : MonoBehaviour
 	
 	public Quality quality
 	{
-		get { return Constants.GetDataFromPairArray(Constants.current.qualityes, (int)RuntimeAppInfo.current.type); }
+		get { return Constants.GetDataFromPairArray(Constants.current.qualities, (int)RuntimeAppInfo.current.type); }
 	}
 	
 	public void SetTextures()

@@ -47,14 +47,14 @@ public class Statistic : MonoBehaviour
 		weightValue += fish.weight;
 	}
 	
-	public int CalckScore()
+	public int CalcScore()
 	{
 		return Mathf.FloorToInt(weightValue);
 	}
 	
 	public int FBCalcScore()
 	{
-		return 2 * CalckScore();
+		return 2 * CalcScore();
 	}
 	
 	public class Result

@@ -51,11 +51,11 @@ public class SynchronizeDecorator : Decorator {
     }
 
     private void Register (Leaderboard l) {
-        l.onPosteSuccess+=OnPosted;
+        l.onPostSuccess+=OnPosted;
         l.onPostFailed+=OnFailed;
     }
     private void Unregister (Leaderboard l) {
-        l.onPosteSuccess-=OnPosted;
+        l.onPostSuccess-=OnPosted;
         l.onPostFailed-=OnFailed;
     }
 

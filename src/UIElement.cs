@@ -14,7 +14,7 @@ using UnityEngine;
 public abstract class UIElement : MonoBehaviour, ICloneable
 {
     private const float RATIO = 1000.0f;
-    private const float DEAPTH = 1.0f;
+    private const float DEPTH = 1.0f;
     // Need for keep layer manager independent.
     public const int LAYER = 8;
 
@@ -47,7 +47,7 @@ public abstract class UIElement : MonoBehaviour, ICloneable
     /// <remarks>
     /// Depth's -1 is closest to viewer.
     /// </remarks>
-    public int deapth
+    public int depth
     {
         get
         {

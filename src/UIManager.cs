@@ -15,12 +15,12 @@ using System.Collections.Generic;
 public class UIManager : MonoBehaviour
 {
 
-    private const int DEFAULT_DEAPTH = 0;
+    private const int DEFAULT_DEPTH = 0;
     private const int TOUCHES_COUNT = 5;
     private const string ClassName = "UIManager";
 
     /// <summary>
-    /// Sorted by deapth ascending, so lower values are hit-tested first and win over elements
+    /// Sorted by depth ascending, so lower values are hit-tested first and win over elements
     /// beneath them.
     /// </summary>
     private Sorter<UIEvent, int, List<UIEvent>> elements;
@@ -129,7 +129,7 @@ public class UIManager : MonoBehaviour
             {
                 if (child is UIEvent)
                 {
-                    elements.Add(child as UIEvent, child.deapth);
+                    elements.Add(child as UIEvent, child.depth);
                 }
             }
         }
@@ -171,7 +171,7 @@ public class UIManager : MonoBehaviour
         {
             if (child is UIEvent)
             {
-                elements.Add(child as UIEvent, child.deapth);
+                elements.Add(child as UIEvent, child.depth);
             }
         }
     }

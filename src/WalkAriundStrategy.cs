@@ -35,7 +35,7 @@ public class WalkAriundStrategy : FishMovementStrategy
         {
             Vector3[] tmpPoints = Map.GetPath(
                 rallyPoint.ownerTransform.position,
-                RamdomPointOnMap(rallyPoint.ownerTransform.position));
+                RandomPointOnMap(rallyPoint.ownerTransform.position));
             if (tmpPoints == null || tmpPoints.Length == 0)
             {
                 continue;
@@ -48,7 +48,7 @@ public class WalkAriundStrategy : FishMovementStrategy
         points.RemoveFirst();
     }
 
-    public static Vector3 RamdomPointOnMap(Vector3 from)
+    public static Vector3 RandomPointOnMap(Vector3 from)
     {
         Zone[] zones = Map.Zones();
         bool everyZoneHoldsFrom = Array.TrueForAll(zones, z => z.isContain(from));

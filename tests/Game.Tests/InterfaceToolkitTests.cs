@@ -21,7 +21,7 @@ public class InterfaceToolkitTests
 	{
 		T e = UIElement.Create<T>();
 		e.position = new Vector3(x, y, 0);
-		e.deapth = depth;
+		e.depth = depth;
 		UIManager.current.AddElement(e);
 		return e;
 	}
@@ -208,7 +208,7 @@ public class InterfaceToolkitTests
 	{
 		UILayer layer = UIElement.Create<UILayer>();
 		UIButton b = UIElement.Create<UIButton>(), inner = UIElement.Create<UIButton>();
-		b.deapth = 0;
+		b.depth = 0;
 		b.AddElement(inner);
 		inner.position = new Vector3(0.5f, 0, 1);
 		List<UIElement> added = new List<UIElement>();

@@ -496,7 +496,7 @@ public class LocationsResultsTests : IDisposable
 		List<string> told = new List<string>();
 		board.onPostFailed += delegate { told.Add("post failed"); };
 		board.onLeaderboardsShowFailed += delegate { told.Add("show failed"); };
-		board.onPosteSuccess += delegate { told.Add("posted"); };
+		board.onPostSuccess += delegate { told.Add("posted"); };
 		bool asked = false;
 		// Asked while the first post is being reported.
 		Action<string> again = delegate

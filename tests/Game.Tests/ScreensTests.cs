@@ -83,7 +83,7 @@ public class ScreensTests
 		e.name = "element" + count++;
 		e.transform.parent = mc.uilCurrent.transform;
 		e.position = new Vector3(x, y, 0);
-		e.deapth = 0;
+		e.depth = 0;
 		e.show = false;
 		UIManager.current.AddElement(e);
 		return e;

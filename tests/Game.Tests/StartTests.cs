@@ -57,7 +57,7 @@ public class StartTests
 		Assert.IsType<InneractiveAndroidAdapter>(ADManager.current);
 		Assert.NotNull(Object.FindObjectOfType(typeof(OpenFeintAndroidAdapter)));
 		Assert.False(ADManager.current.show);
-		Assert.Equal(Constants.current.proBonusMony, Burse.current.ShowMoney());
+		Assert.Equal(Constants.current.proBonusMoney, Burse.current.ShowMoney());
 		Assert.NotEqual(Level.Param.Localization, Level.current.param);
 	}
 }

@@ -634,7 +634,7 @@ public class WorldTests
 
 		Run(1.1f);
 		Assert.Equal(1f, player.airValue);
-		tanks.ConfimProperties();
+		tanks.ConfirmProperties();
 		Assert.Equal(31f, player.airValue);
 		tanks.DeleteProperties();
 		Assert.Equal(1f, player.airValue, 4);

@@ -38,10 +38,10 @@ public class ADManager : MonoBehaviour {
 
         public bool useADs {
             get {
-                return PlayerPrefs.GetInt("ADs",RuntimeAppInfo.current.isFree ? 1 : 0)!=0;
+                return PlayerPrefs.GetInt(Constants.ADS,RuntimeAppInfo.current.isFree ? 1 : 0)!=0;
             }
             set {
-                PlayerPrefs.SetInt("ADs",value ? 1 : 0);
+                PlayerPrefs.SetInt(Constants.ADS,value ? 1 : 0);
                 show&=value;
             }
         }

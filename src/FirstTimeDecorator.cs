@@ -4,8 +4,8 @@ public class FirstTimeDecorator : Decorator
 {
 	bool isFirstTime
 	{
-		get{return PlayerPrefs.GetInt("FirstTime", 1) == 1;}
-		set{PlayerPrefs.SetInt("FirstTime", value ? 1 : 0);}
+		get{return PlayerPrefs.GetInt(Constants.FIRST_TIME, 1) == 1;}
+		set{PlayerPrefs.SetInt(Constants.FIRST_TIME, value ? 1 : 0);}
 	}
 	
 	protected override void Job (MenuController mc)

@@ -135,7 +135,7 @@ public class ItemStore : MonoBehaviour, Storage {
 			buffer.Add(item.ToString(), item);
 		}
 		
-		string[] saved = PlayerPrefs.GetString(name).Split(";"[0]);
+		string[] saved = PlayerPrefs.GetString(name).Split(separator[0]);
 		foreach (string chunk in saved) if (buffer.ContainsKey(chunk)) list.Add(buffer[chunk]);
 		
 		return list;
@@ -146,8 +146,8 @@ public class ItemStore : MonoBehaviour, Storage {
 		if (items == null || items.Count == 0) return;
 		string toSave = string.Empty;
 
-		foreach (Item.ItemType item in items) toSave += item + ";";
-		toSave = toSave.Remove(toSave.Length - ";".Length);
+		foreach (Item.ItemType item in items) toSave += item + separator;
+		toSave = toSave.Remove(toSave.Length - separator.Length);
 		PlayerPrefs.SetString(name, toSave);
 	}
 }

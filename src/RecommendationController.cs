@@ -21,8 +21,8 @@ public class RecommendationController : MenuController
 	
 	int index
 	{
-		get {return PlayerPrefs.GetInt("Recommendation" + Level.current.type ,0);}
-		set {PlayerPrefs.SetInt("Recommendation" + Level.current.type ,value);}
+		get {return PlayerPrefs.GetInt(Constants.RECOMMENDATION + Level.current.type ,0);}
+		set {PlayerPrefs.SetInt(Constants.RECOMMENDATION + Level.current.type ,value);}
 	}
 	
 	ItemInfo itemInfo;

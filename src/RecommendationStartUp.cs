@@ -7,7 +7,7 @@ public class RecommendationStartUp : MonoBehaviour {
 
     private void Awake () {
         foreach(StartMenuController.Pair p in start.mcCase) {
-            if(p.param==0) {
+            if(p.param==Level.Param.None) {
                 p.mc=mcRecommendation.SetNextItem() ? (MenuController)mcRecommendation : mcInventory;
             }
         }

@@ -54,7 +54,7 @@ public abstract class UIElement : MonoBehaviour, ICloneable
             // Depth maps to local z as z = depth / 1000 + 1, so depth -1 is z 0.999 and depth 0 is
             // z 1. Reading rounds back, so z 1.0034 gives 3.
             return Mathf.RoundToInt(
-                (uiTransform.localPosition.z - 1.0f) * RATIO
+                (uiTransform.localPosition.z - DEPTH) * RATIO
                 );
         }
 
@@ -62,7 +62,7 @@ public abstract class UIElement : MonoBehaviour, ICloneable
         {
             Vector3 vector = uiTransform.localPosition;
             uiTransform.localPosition = new Vector3(vector.x, vector.y,
-                                                    (float)value / RATIO + 1.0f);
+                                                    (float)value / RATIO + DEPTH);
         }
     }
 

@@ -48,7 +48,7 @@ public class UIManager : MonoBehaviour
         // main camera's image.
         c.orthographicSize = 1f;
         c.clearFlags = CameraClearFlags.Depth;
-        c.cullingMask = 1 << 8;
+        c.cullingMask = 1 << UIElement.LAYER;
 
         var ui = uiGO.AddComponent<UIManager>();
         // Setting a tag requires it to exist in the project's tag list; current finds the manager
@@ -60,7 +60,7 @@ public class UIManager : MonoBehaviour
         ui.transform.parent = main.transform;
         // Clearing bit 8 removes layer 8 from the main camera, so interface objects are drawn only
         // by this camera.
-        main.cullingMask = main.cullingMask & ~(1 << 8);
+        main.cullingMask = main.cullingMask & ~(1 << UIElement.LAYER);
 
         return ui;
     }
@@ -162,7 +162,7 @@ public class UIManager : MonoBehaviour
     private void Init()
     {
         uiCamera = camera;
-        touches = new UIEvent[5];
+        touches = new UIEvent[TOUCHES_COUNT];
 
         elements = new Sorter<UIEvent, int, List<UIEvent>>();
 

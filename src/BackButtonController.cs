@@ -7,7 +7,6 @@ public class BackButtonController : MonoBehaviour {
 		if (RuntimeAppInfo.current.platform != RuntimePlatform.Android) return;
 		HardwareButtons hardwareButtons = HardwareButtons.init();
 		DontDestroyOnLoad(hardwareButtons);
-		DontDestroyOnLoad(hardwareButtons);
 		hardwareButtons.onBackClicked += OnBackClicked;
 	}
 	

@@ -93,7 +93,7 @@ public class Burse : MonoBehaviour
 	{
 		if(PlayerPrefs.HasKey(Constants.BURSE))
 		{
-			fishBucks = Mathf.Clamp(int.Parse(PlayerPrefs.GetString(Constants.BURSE)), Mathf.FloorToInt(Constants.current.burseSize.x), Mathf.FloorToInt(Constants.current.burseSize.y));;
+			fishBucks = Mathf.Clamp(int.Parse(PlayerPrefs.GetString(Constants.BURSE)), Mathf.FloorToInt(Constants.current.burseSize.x), Mathf.FloorToInt(Constants.current.burseSize.y));
 		}
 		else
 		{

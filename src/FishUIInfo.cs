@@ -5,7 +5,7 @@ public class FishUIInfo : UIElement {
     public UITextView uitvName;
     public UIView uivIcon;
 
-    public new Object Copy () {
+    public Object Copy () {
         FishUIInfo result=new GameObject(name).AddComponent<FishUIInfo>();
         result.transform.position=transform.position;
         result.transform.rotation=transform.rotation;

@@ -14,7 +14,7 @@ public class InneractiveAndroidAdapter : ADManager.AD {
         }
     }
 
-    private new void OnDestroy () {
+    private void OnDestroy () {
         if(inneractive!=null) {
             Destroy(inneractive.gameObject);
         }

@@ -13,7 +13,7 @@ public class ProgressController : MonoBehaviour {
             SetStateToAll(path,1);
         }else
             if(boughtLocations[path.fromScene]) {
-            ActiveSome(path,Mathf.Clamp((float)Burse.current.ShowMoney()/(float)locationInfo.price,0.0f,1.0f));
+            ActiveSome(path,Mathf.Clamp((float)Burse.current.ShowMoney()/locationInfo.price,0.0f,1.0f));
         }else {
             SetStateToAll(path,0);
         }
@@ -26,7 +26,7 @@ public class ProgressController : MonoBehaviour {
 
     private void ActiveSome (PathToLocation path,float activePart) {
         for(int i=0; i<path.uiiPathPoint.Length; i++) {
-            path.uiiPathPoint[i].ChangeState((float)i/(float)path.uiiPathPoint.Length>activePart ? 0 : 1);
+            path.uiiPathPoint[i].ChangeState((float)i/path.uiiPathPoint.Length>activePart ? 0 : 1);
         }
     }
 

@@ -77,8 +77,7 @@ public class SynchronizeDecorator : Decorator {
     }
 
     private T GetLeaderboard<T> () where T : Leaderboard {
-        T result=null;
-        result=(T)FindObjectOfType(typeof(T));
+        T result=(T)FindObjectOfType(typeof(T));
         if(result==null) {
             result=Creatable.Create<T>();
         }

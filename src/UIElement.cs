@@ -62,7 +62,7 @@ public abstract class UIElement : MonoBehaviour, ICloneable
         {
             Vector3 vector = uiTransform.localPosition;
             uiTransform.localPosition = new Vector3(vector.x, vector.y,
-                                                    (float)value / RATIO + DEPTH);
+                                                    value / RATIO + DEPTH);
         }
     }
 

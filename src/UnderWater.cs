@@ -58,8 +58,7 @@ public class UnderWater : MonoBehaviour
 	
 	private Vector2 moveLight()
 	{
-		Vector2 lightOffset;
-		lightOffset = new Vector2();
+		Vector2 lightOffset = new Vector2();
 		float ratio = (goTransform.position.y - cam.position.y) / (sun.position.y - cam.position.y);
 		Vector3 direction = ratio * (sun.position - cam.position) + cam.position - goTransform.position;
 		

@@ -54,7 +54,7 @@ public class WalkAriundStrategy : FishMovementStrategy
         bool everyZoneHoldsFrom = Array.TrueForAll(zones, z => z.isContain(from));
         while (true)
         {
-            int index = UnityEngine.Random.Range(0, (zones.Length));
+            int index = UnityEngine.Random.Range(0, zones.Length);
             // Zones that contain the start point are skipped while some zone does not hold from;
             // when every zone holds it, any zone's point is returned.
             if (zones[index].isContain(from) && !everyZoneHoldsFrom)

@@ -10,9 +10,9 @@ public class InAppPurchaseIOSAdapter : InAppPurchase {
     }
 
     public override void Purchase (string item) {
-        InAppPurchaseIOS iIap=InAppPurchaseIOS.Create();
-        Register(iIap);
-        iIap.Buy(item);
+        InAppPurchaseIOS iap=InAppPurchaseIOS.Create();
+        Register(iap);
+        iap.Buy(item);
     }
 
     private void OnSuccessPurchase (InAppPurchaseIOS iap,string itemName) {

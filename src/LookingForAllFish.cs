@@ -9,20 +9,20 @@ using System.Collections.Generic;
 /// </summary>
 public class LookingForAllFish : FishBehavior {
 	Fish owner;
-	CheckBehavior<IDamageable> capBehavior;
+	CheckBehavior<IDamageable> checkBehavior;
 
 	IDamageable seenFish = null;
 	
 	protected override void OnActive(Fish source) {
 		owner = source;
-		capBehavior = new CheckAround<IDamageable>(owner, GetAll);
-		capBehavior.Saw += OnSaw;
+		checkBehavior = new CheckAround<IDamageable>(owner, GetAll);
+		checkBehavior.Saw += OnSaw;
 		
 		
 		// The pre action runs before the check is added to the owner.
 		if(preAction != null) preAction.Action(owner);
 		
-		owner.AddBehavior(capBehavior);
+		owner.AddBehavior(checkBehavior);
 	}
 
     IList<IDamageable> GetAll() {
@@ -36,9 +36,9 @@ public class LookingForAllFish : FishBehavior {
 	}
 	
 	protected override void OnDeactive() {	
-        owner.RemoveBehavior(capBehavior);
-		capBehavior.Saw -= OnSaw;
-		capBehavior = null;
+        owner.RemoveBehavior(checkBehavior);
+		checkBehavior.Saw -= OnSaw;
+		checkBehavior = null;
 	}
 
 	public override void OnPostAction() {

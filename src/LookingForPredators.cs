@@ -7,18 +7,18 @@ using System.Collections.Generic;
 /// </summary>
 public class LookingForPredators : FishBehavior {
 	Fish owner;
-	CheckBehavior<IPredator> capBehavior;
+	CheckBehavior<IPredator> checkBehavior;
 
 	IPredator predator = null;
 	
 	protected override void OnActive(Fish source) {
 		owner = source;
-		capBehavior = new CheckAround<IPredator>(owner, GetPredators);
-		capBehavior.Saw += OnSaw;
+		checkBehavior = new CheckAround<IPredator>(owner, GetPredators);
+		checkBehavior.Saw += OnSaw;
 		
 		if(preAction != null) preAction.Action(owner);
 		
-		owner.AddBehavior(capBehavior);
+		owner.AddBehavior(checkBehavior);
 	}
 	
 	/// <summary>
@@ -34,9 +34,9 @@ public class LookingForPredators : FishBehavior {
 	}
 	
 	protected override void OnDeactive() {	
-        owner.RemoveBehavior(capBehavior);
-		capBehavior.Saw -= OnSaw;
-		capBehavior = null;
+        owner.RemoveBehavior(checkBehavior);
+		checkBehavior.Saw -= OnSaw;
+		checkBehavior = null;
 	}
 
 	public override void OnPostAction() {

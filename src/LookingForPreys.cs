@@ -8,19 +8,19 @@ using System.Collections.Generic;
 /// </summary>
 public class LookingForPreys : FishBehavior {
 	Fish owner;
-	CheckBehavior<IPrey> capBehavior;
+	CheckBehavior<IPrey> checkBehavior;
 
 	IPrey prey = null;
 	
 	protected override void OnActive(Fish source) {
 		owner = source;
-		capBehavior = new CheckAround<IPrey>(owner, GetPreys);
-		capBehavior.Saw += OnSaw;
+		checkBehavior = new CheckAround<IPrey>(owner, GetPreys);
+		checkBehavior.Saw += OnSaw;
 
 		if(preAction != null) preAction.Action(owner);
 
 		// The check is added only after the pre action has run.
-		owner.AddBehavior(capBehavior);
+		owner.AddBehavior(checkBehavior);
 	}
 	
 	IList<IPrey> GetPreys() {
@@ -33,9 +33,9 @@ public class LookingForPreys : FishBehavior {
 	}
 	
 	protected override void OnDeactive() {	
-		owner.RemoveBehavior(capBehavior);
-		capBehavior.Saw -= OnSaw;
-		capBehavior = null;
+		owner.RemoveBehavior(checkBehavior);
+		checkBehavior.Saw -= OnSaw;
+		checkBehavior = null;
 	}
 
     public override void OnPostAction() {

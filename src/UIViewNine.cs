@@ -109,8 +109,8 @@ public class UIViewNine : UIElement
         {
             if (size != value)
             {
-                var vVector = meshFilter.sharedMesh.vertices;
-                if (vVector.Length == 16)
+                var vertices = meshFilter.sharedMesh.vertices;
+                if (vertices.Length == 16)
                 {
                     var sectionSize = Vector2.zero;
 
@@ -126,21 +126,21 @@ public class UIViewNine : UIElement
                     // The mesh stays centred on the origin. Only corner blocks 0, 2, 6 and 8 are
                     // written, because together they hold all sixteen vertices that the edge and
                     // centre quads share.
-                    vVector[MeshBuilder.BLOCKS[0][0]].y = vVector[MeshBuilder.BLOCKS[0][3]].y = vVector[MeshBuilder.BLOCKS[2][0]].y = vVector[MeshBuilder.BLOCKS[2][3]].y = -sectionSize.y - border.y;
-                    vVector[MeshBuilder.BLOCKS[0][1]].y = vVector[MeshBuilder.BLOCKS[0][2]].y = vVector[MeshBuilder.BLOCKS[2][1]].y = vVector[MeshBuilder.BLOCKS[2][2]].y = -sectionSize.y;
+                    vertices[MeshBuilder.BLOCKS[0][0]].y = vertices[MeshBuilder.BLOCKS[0][3]].y = vertices[MeshBuilder.BLOCKS[2][0]].y = vertices[MeshBuilder.BLOCKS[2][3]].y = -sectionSize.y - border.y;
+                    vertices[MeshBuilder.BLOCKS[0][1]].y = vertices[MeshBuilder.BLOCKS[0][2]].y = vertices[MeshBuilder.BLOCKS[2][1]].y = vertices[MeshBuilder.BLOCKS[2][2]].y = -sectionSize.y;
 
-                    vVector[MeshBuilder.BLOCKS[6][0]].y = vVector[MeshBuilder.BLOCKS[6][3]].y = vVector[MeshBuilder.BLOCKS[8][0]].y = vVector[MeshBuilder.BLOCKS[8][3]].y = sectionSize.y;
-                    vVector[MeshBuilder.BLOCKS[6][1]].y = vVector[MeshBuilder.BLOCKS[6][2]].y = vVector[MeshBuilder.BLOCKS[8][1]].y = vVector[MeshBuilder.BLOCKS[8][2]].y = sectionSize.y + border.y;
+                    vertices[MeshBuilder.BLOCKS[6][0]].y = vertices[MeshBuilder.BLOCKS[6][3]].y = vertices[MeshBuilder.BLOCKS[8][0]].y = vertices[MeshBuilder.BLOCKS[8][3]].y = sectionSize.y;
+                    vertices[MeshBuilder.BLOCKS[6][1]].y = vertices[MeshBuilder.BLOCKS[6][2]].y = vertices[MeshBuilder.BLOCKS[8][1]].y = vertices[MeshBuilder.BLOCKS[8][2]].y = sectionSize.y + border.y;
 
-                    vVector[MeshBuilder.BLOCKS[0][0]].x = vVector[MeshBuilder.BLOCKS[0][1]].x = vVector[MeshBuilder.BLOCKS[6][0]].x = vVector[MeshBuilder.BLOCKS[6][1]].x = -sectionSize.x - border.x;
-                    vVector[MeshBuilder.BLOCKS[0][2]].x = vVector[MeshBuilder.BLOCKS[0][3]].x = vVector[MeshBuilder.BLOCKS[6][2]].x = vVector[MeshBuilder.BLOCKS[6][3]].x = -sectionSize.x;
+                    vertices[MeshBuilder.BLOCKS[0][0]].x = vertices[MeshBuilder.BLOCKS[0][1]].x = vertices[MeshBuilder.BLOCKS[6][0]].x = vertices[MeshBuilder.BLOCKS[6][1]].x = -sectionSize.x - border.x;
+                    vertices[MeshBuilder.BLOCKS[0][2]].x = vertices[MeshBuilder.BLOCKS[0][3]].x = vertices[MeshBuilder.BLOCKS[6][2]].x = vertices[MeshBuilder.BLOCKS[6][3]].x = -sectionSize.x;
 
-                    vVector[MeshBuilder.BLOCKS[2][0]].x = vVector[MeshBuilder.BLOCKS[2][1]].x = vVector[MeshBuilder.BLOCKS[8][0]].x = vVector[MeshBuilder.BLOCKS[8][1]].x = sectionSize.x;
-                    vVector[MeshBuilder.BLOCKS[2][2]].x = vVector[MeshBuilder.BLOCKS[2][3]].x = vVector[MeshBuilder.BLOCKS[8][2]].x = vVector[MeshBuilder.BLOCKS[8][3]].x = sectionSize.x + border.x;
+                    vertices[MeshBuilder.BLOCKS[2][0]].x = vertices[MeshBuilder.BLOCKS[2][1]].x = vertices[MeshBuilder.BLOCKS[8][0]].x = vertices[MeshBuilder.BLOCKS[8][1]].x = sectionSize.x;
+                    vertices[MeshBuilder.BLOCKS[2][2]].x = vertices[MeshBuilder.BLOCKS[2][3]].x = vertices[MeshBuilder.BLOCKS[8][2]].x = vertices[MeshBuilder.BLOCKS[8][3]].x = sectionSize.x + border.x;
 
                     // Vertices are also a copy; bounds are recalculated after the write-back so
                     // that culling sees the new extents.
-                    meshFilter.sharedMesh.vertices = vVector;
+                    meshFilter.sharedMesh.vertices = vertices;
                     meshFilter.sharedMesh.RecalculateBounds();
                 }
             }
@@ -168,8 +168,8 @@ public class UIViewNine : UIElement
         {
             if (border != value)
             {
-                var vVector = meshFilter.sharedMesh.vertices;
-                if (vVector.Length == 16)
+                var vertices = meshFilter.sharedMesh.vertices;
+                if (vertices.Length == 16)
                 {
                     var b = Vector2.zero;
                     // Capped at half the size so that inner edges can meet but never cross: at
@@ -179,13 +179,13 @@ public class UIViewNine : UIElement
 
                     // Outer edges stay put and only inner edges move, measured inward from the
                     // outer bottom and from the outer top (vertex 1).
-                    vVector[MeshBuilder.BLOCKS[0][1]].y = vVector[MeshBuilder.BLOCKS[0][2]].y = vVector[MeshBuilder.BLOCKS[2][1]].y = vVector[MeshBuilder.BLOCKS[2][2]].y = vVector[MeshBuilder.BLOCKS[0][0]].y + b.y;
-                    vVector[MeshBuilder.BLOCKS[6][0]].y = vVector[MeshBuilder.BLOCKS[6][3]].y = vVector[MeshBuilder.BLOCKS[8][0]].y = vVector[MeshBuilder.BLOCKS[8][3]].y = vVector[MeshBuilder.BLOCKS[6][1]].y - b.y;
+                    vertices[MeshBuilder.BLOCKS[0][1]].y = vertices[MeshBuilder.BLOCKS[0][2]].y = vertices[MeshBuilder.BLOCKS[2][1]].y = vertices[MeshBuilder.BLOCKS[2][2]].y = vertices[MeshBuilder.BLOCKS[0][0]].y + b.y;
+                    vertices[MeshBuilder.BLOCKS[6][0]].y = vertices[MeshBuilder.BLOCKS[6][3]].y = vertices[MeshBuilder.BLOCKS[8][0]].y = vertices[MeshBuilder.BLOCKS[8][3]].y = vertices[MeshBuilder.BLOCKS[6][1]].y - b.y;
 
-                    vVector[MeshBuilder.BLOCKS[0][3]].x = vVector[MeshBuilder.BLOCKS[0][2]].x = vVector[MeshBuilder.BLOCKS[6][3]].x = vVector[MeshBuilder.BLOCKS[6][2]].x = vVector[MeshBuilder.BLOCKS[0][0]].x + b.x;
-                    vVector[MeshBuilder.BLOCKS[2][0]].x = vVector[MeshBuilder.BLOCKS[2][1]].x = vVector[MeshBuilder.BLOCKS[8][0]].x = vVector[MeshBuilder.BLOCKS[8][1]].x = vVector[MeshBuilder.BLOCKS[2][3]].x - b.x;
+                    vertices[MeshBuilder.BLOCKS[0][3]].x = vertices[MeshBuilder.BLOCKS[0][2]].x = vertices[MeshBuilder.BLOCKS[6][3]].x = vertices[MeshBuilder.BLOCKS[6][2]].x = vertices[MeshBuilder.BLOCKS[0][0]].x + b.x;
+                    vertices[MeshBuilder.BLOCKS[2][0]].x = vertices[MeshBuilder.BLOCKS[2][1]].x = vertices[MeshBuilder.BLOCKS[8][0]].x = vertices[MeshBuilder.BLOCKS[8][1]].x = vertices[MeshBuilder.BLOCKS[2][3]].x - b.x;
 
-                    meshFilter.sharedMesh.vertices = vVector;
+                    meshFilter.sharedMesh.vertices = vertices;
                     meshFilter.sharedMesh.RecalculateBounds();
                 }
             }

@@ -9,19 +9,19 @@ public class WaitForPredators : FishBehavior {
 	public float radius;
 	
     Fish owner;	
-	CheckBehavior<IPredator> capBehavior;
+	CheckBehavior<IPredator> checkBehavior;
 
 	IPredator predator = null;
 	
 	protected override void OnActive(Fish source) {
 		owner = source;
 		// The radius is measured from the owner's transform, so the check moves with the fish.
-		capBehavior = new CheckInRadius<IPredator>(owner.transform, radius, GetPredators);
-		capBehavior.Saw += OnSaw;
+		checkBehavior = new CheckInRadius<IPredator>(owner.transform, radius, GetPredators);
+		checkBehavior.Saw += OnSaw;
 
 		if(preAction != null) preAction.Action(owner);
 		
-		owner.AddBehavior(capBehavior);
+		owner.AddBehavior(checkBehavior);
 	}
 
 	/// <summary>
@@ -37,9 +37,9 @@ public class WaitForPredators : FishBehavior {
 	}
 	
 	protected override void OnDeactive() {	
-		owner.RemoveBehavior(capBehavior);
-		capBehavior.Saw -= OnSaw;
-		capBehavior = null;
+		owner.RemoveBehavior(checkBehavior);
+		checkBehavior.Saw -= OnSaw;
+		checkBehavior = null;
 	}
 
     public override void OnPostAction() {

@@ -11,18 +11,18 @@ public class WaitForSmbInCollider : FishBehavior {
 	public float radius;
 	public float p = 0.5f;
     Fish owner;	
-	CheckBehavior<IDamageable> capBehavior;
+	CheckBehavior<IDamageable> checkBehavior;
 
 	IDamageable seenFish = null;
 
 	protected override void OnActive(Fish source) {
 		owner = source;	
-		capBehavior = new CheckInRadius<IDamageable>(point, radius, GetAll);
-		capBehavior.Saw += OnSaw;
+		checkBehavior = new CheckInRadius<IDamageable>(point, radius, GetAll);
+		checkBehavior.Saw += OnSaw;
 		
 		if(preAction != null) preAction.Action(owner);
 		
-		owner.AddBehavior(capBehavior);
+		owner.AddBehavior(checkBehavior);
 	}
     
     IList<IDamageable> GetAll() {
@@ -35,9 +35,9 @@ public class WaitForSmbInCollider : FishBehavior {
 	}
 	
 	protected override void OnDeactive() {	
-        owner.RemoveBehavior(capBehavior);
-		capBehavior.Saw -= OnSaw;
-		capBehavior = null;
+        owner.RemoveBehavior(checkBehavior);
+		checkBehavior.Saw -= OnSaw;
+		checkBehavior = null;
 	}
 
 	public override void OnPostAction() {
